@@ -1,0 +1,22 @@
+using PelveTix.Shared.Core.Data.Entities;
+using PelveTix.Shared.Core.Helpers.Validation.Rules;
+using PelveTix.VendorExtraNet.Core.Models.Message;
+using PelveTix.VendorExtraNet.Core.Services.Message.ValidationRules;
+
+namespace PelveTix.VendorExtraNet.Core.Services.Message
+{
+    /// <summary>
+    /// Validation for updating a message uses the same rule as adding: Sender, Topic and Message
+    /// must each be non-empty.
+    /// </summary>
+    public class MessageServiceUpdateValidator : RuleValidator
+    {
+        public MessageServiceUpdateValidator(IMessageValidationModel data)
+        {
+            _rules = new List<IValidationRule>
+            {
+                new RequiredFields(data),
+            };
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+
+namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code
+{
+    public class TestFlowerGrowerContactService : IContactService
+    {
+        public const string ServiceName = "FlowerGrower";
+        public string Name => ServiceName;
+
+        public List<ContactCategoryItemModel> GetContactCategories()
+        {
+            return new List<ContactCategoryItemModel>()
+            {
+                new ContactCategoryItemModel
+                {
+                    NodeId = 1,
+                    AncestralTrail = "/",
+                    NodeTrail = "/",
+                    OriginalSortOrder = 1,
+                    Title = "VD",
+                    Type = "",
+                    Children = new List<ContactItemModel>
+                    {
+                        new ContactItemModel
+                        {
+                            Role = "VD Flower",
+                            PersonName = "Sven Svensson",
+                            Email = "sven.svensson@test.example",
+                            Phone = "042 00 11 22",
+                            MobilePhone = "070 000 11 22",
+                            Photo = "https://cdn.pixabay.com/photo/2015/10/05/22/37/blank-profile-picture-973460_1280.png"
+                        }
+                    }
+                }
+            };
+        }
+    }
+}

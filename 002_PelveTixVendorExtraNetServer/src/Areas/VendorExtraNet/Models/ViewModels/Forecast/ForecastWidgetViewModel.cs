@@ -1,0 +1,6 @@
+namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.Forecast
+{
+    public class ForecastWidgetViewModel
+    {
+    }
+}

@@ -1,0 +1,25 @@
+using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code;
+using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.Contact;
+using PelveTix.VendorExtraNet.Server.StartupConfigures.Services;
+
+namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices;
+
+public class HomeWebAppService
+{
+    private readonly IContactInformationServiceHandler _contactInformationServiceHandler;
+
+    public HomeWebAppService(IContactInformationServiceHandler contactInformationServiceHandler)
+    {
+        _contactInformationServiceHandler = contactInformationServiceHandler;
+    }
+
+    public ContactViewModel GetContactViewModel()
+    {
+        var contactInfo = _contactInformationServiceHandler.GetServiceParams().ContactService;
+        var result = new ContactViewModel
+        {
+            Categories = contactInfo.GetContactCategories()
+        };
+        return result;
+    }
+}
