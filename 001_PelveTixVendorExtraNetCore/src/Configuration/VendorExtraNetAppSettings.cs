@@ -100,6 +100,17 @@ namespace PelveTix.VendorExtraNet.Core.Configuration
             return _vendorextranetAppSettings;
         }
 
+        public static VendorExtraNetAppSettings GetVendorExtraNetAppSettings(IConfiguration configuration)
+        {
+            // Same cache as the parameterless read, filled from the given configuration.
+            if (_vendorextranetAppSettings == null)
+            {
+                _vendorextranetAppSettings = configuration.GetSection("VendorExtraNetAppSettings").Get<VendorExtraNetAppSettings>();
+            }
+
+            return _vendorextranetAppSettings;
+        }
+
         public static void Clear()
         {
             // Setting null makes the next GetVendorExtraNetAppSettings call read configuration

@@ -1,7 +1,7 @@
 /*
- * Registers the module's SQL Server database. AddDbContext adds a scoped
- * VendorExtraNetDatabaseManager context, a singleton options object carries the compatibility
- * level, and transient storage, transaction handler and factory services are built on them.
+ * Registers the module's PostgreSQL database (SQL Server in the platform). AddDbContext adds a
+ * scoped VendorExtraNetDatabaseManager context, a singleton options object serves the other
+ * registrations, and transient storage, transaction handler and factory services are built on them.
  */
 using System.Reflection;
 using Microsoft.EntityFrameworkCore;
@@ -35,15 +35,17 @@ namespace PelveTix.VendorExtraNet.Core.Configuration
             // Migrations are looked up in the assembly that defines IVendorExtraNetStorage,
             // identified by its simple name.
             var migrationsStorageAssembly = typeof(IVendorExtraNetStorage).GetTypeInfo().Assembly.GetName().Name;
+            // Dates are stored without time zone, as SQL Server's datetime2 stores them.
+            AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
             services.AddDbContext<VendorExtraNetDatabaseManager>(options =>
-                    options.UseSqlServer(defaultConnectionString, sql => sql.MigrationsAssembly(migrationsStorageAssembly)),
+                    options.UseNpgsql(defaultConnectionString, sql => sql.MigrationsAssembly(migrationsStorageAssembly)),
                 ServiceLifetime.Scoped, ServiceLifetime.Scoped);
 
             // Options is needed for the singleton declarations
             var dbOptions = new DbContextOptionsBuilder<VendorExtraNetDatabaseManager>();
-            // This builder is separate from the AddDbContext lambda, so it gets the compatibility
-            // level but not the migrations assembly setting.
-            dbOptions.UseSqlServer(defaultConnectionString, db => db.UseCompatibilityLevel(dbCompatibilityLevel));
+            // This builder is separate from the AddDbContext lambda, so it does not get the
+            // migrations assembly setting. The compatibility level has no PostgreSQL meaning.
+            dbOptions.UseNpgsql(defaultConnectionString);
 
             services.AddSingleton(dbOptions.Options);
 

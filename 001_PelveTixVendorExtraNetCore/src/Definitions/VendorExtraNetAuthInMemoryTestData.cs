@@ -9,7 +9,7 @@ using PelveTix.Auth.Contract.Definitions;
 using PelveTix.Auth.Contract.Helpers;
 using PelveTix.Shared.Core.Models.Auth.InMemory;
 using PelveTix.Shared.Core.Helpers;
-using PelveTix.VendorExtraNet.Core.Definitions.TenantVendor.VegetableGrowerAuthDefinitions;
+using static PelveTix.VendorExtraNet.Core.Definitions.TenantVendor.VegetableGrowerAuthDefinitions;
 
 namespace PelveTix.VendorExtraNet.Core.Definitions
 {

@@ -13,6 +13,7 @@ using PelveTix.Auth.Contract.ConfigEntities.Tenants;
 using PelveTix.Auth.Contract.Definitions;
 using PelveTix.Auth.Contract.Definitions.TenantConfigs;
 using PelveTix.Auth.Contract.Models;
+using static PelveTix.VendorExtraNet.Core.Definitions.TenantVendor.AuthSGDefinitions;
 
 namespace PelveTix.VendorExtraNet.Core.Definitions
 {

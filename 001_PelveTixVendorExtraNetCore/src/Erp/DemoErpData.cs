@@ -6,7 +6,7 @@ using PelveTix.VendorExtraNet.Core.Definitions;
 using PelveTix.VendorExtraNet.Core.Erp.Models;
 using PelveTix.VendorExtraNet.Core.Erp.Types;
 using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ErpModels;
-using static PelveTix.VendorExtraNet.Core.Definitions.TenantVendor.Types;
+using PelveTix.VendorExtraNet.Core.Definitions.TenantVendor.Types;
 
 namespace PelveTix.VendorExtraNet.Core.Erp
 {

@@ -85,112 +85,112 @@ public class TestableErpService : IErpService
         return result;
     }
 
-    public ForecastExportResponseErpModel ExportForecast(string vendorId, int weekFrom, int weekTo, string email)
+    public ForecastExportResponseErpModel ExportForecast(string tenantId, string vendorId, int weekFrom, int weekTo, string email)
     {
         return new ForecastExportResponseErpModel();
     }
 
-    public List<CurrentDeliveriesErpModel> GetAggregatedCurrentDeliveries(string vendorId, DateTime fromDate, DateTime toDate, bool getHistoricData = false)
+    public List<CurrentDeliveriesErpModel> GetAggregatedCurrentDeliveries(string tenantId, string vendorId, DateTime fromDate, DateTime toDate, bool getHistoricData = false)
     {
         return new List<CurrentDeliveriesErpModel>();
     }
 
-    public List<CurrentDeliveriesErpModel> GetCurrentDeliveries(string vendorId, DateTime fromDate, DateTime toDate, bool getHistoricData = false)
+    public List<CurrentDeliveriesErpModel> GetCurrentDeliveries(string tenantId, string vendorId, DateTime fromDate, DateTime toDate, bool getHistoricData = false)
     {
         return new List<CurrentDeliveriesErpModel>();
     }
 
-    public List<DeliveryStatisticErpModel> GetDeliveryStatistics(string vendorId, DateTime fromDate, DateTime toDate, bool getHistoricData = false)
+    public List<DeliveryStatisticErpModel> GetDeliveryStatistics(string tenantId, string vendorId, DateTime fromDate, DateTime toDate, bool getHistoricData = false)
     {
         return new List<DeliveryStatisticErpModel>();
     }
 
-    public List<ForecastLineErpModel> GetForecast(string vendorId, int startWeek, string cultureId, string subCultureId)
+    public List<ForecastLineErpModel> GetForecast(string tenantId, string vendorId, int startWeek, string cultureId, string subCultureId)
     {
         return new List<ForecastLineErpModel>();
     }
 
-    public FreightDocumentErpModel GetFreightDocument(string vendorId, string freightDocument)
+    public FreightDocumentErpModel GetFreightDocument(string tenantId, string vendorId, string freightDocument)
     {
         return new FreightDocumentErpModel();
     }
 
-    public List<FreightDocumentPdfErpModel> GetFreightDocumentsPdf(string vendorId, DateTime date)
+    public List<FreightDocumentPdfErpModel> GetFreightDocumentsPdf(string tenantId, string vendorId, DateTime date)
     {
         return new List<FreightDocumentPdfErpModel>();
     }
 
-    public FreightHeaderErpModel GetFreightHeaderByNo(string freightDocumentId)
+    public FreightHeaderErpModel GetFreightHeaderByNo(string tenantId, string vendorId, string freightDocumentId)
     {
         return new FreightHeaderErpModel();
     }
 
-    public byte[] GetFreightPdfBytes(string vendorId, string documentNo)
+    public byte[] GetFreightPdfBytes(string tenantId, string vendorId, string documentNo)
     {
         return null;
     }
 
-    public List<PurchaseInvoiceOrderHeaderErpModel> GetPurchaseInvOrderHeaders(string vendorId, PurchaseInvType type)
+    public List<PurchaseInvoiceOrderHeaderErpModel> GetPurchaseInvOrderHeaders(string tenantId, string vendorId, PurchaseInvType type)
     {
         return new List<PurchaseInvoiceOrderHeaderErpModel>();
     }
 
-    public List<PurchaseInvoiceOrderLineErpModel> GetPurchaseInvOrderLines(string vendorId, PurchaseInvType type, List<string> headers = null)
+    public List<PurchaseInvoiceOrderLineErpModel> GetPurchaseInvOrderLines(string tenantId, string vendorId, PurchaseInvType type, List<string> headers = null)
     {
         return new List<PurchaseInvoiceOrderLineErpModel>();
     }
 
-    public List<PurchaseOrderErpModel> GetPurchaseOrders(string vendorId)
+    public List<PurchaseOrderErpModel> GetPurchaseOrders(string tenantId, string vendorId)
     {
         return new List<PurchaseOrderErpModel>();
     }
 
-    public List<QualityPdfErpModel> GetQualityListPdf(string vendorId, DateTime date)
+    public List<QualityPdfErpModel> GetQualityListPdf(string tenantId, string vendorId, DateTime date)
     {
         return new List<QualityPdfErpModel>();
     }
 
-    public byte[] GetQualityPdfBytes(string vendorId, string documentNo)
+    public byte[] GetQualityPdfBytes(string tenantId, string vendorId, string documentNo)
     {
         return null;
     }
 
-    public List<ReturnReasonErpModel> GetReturnReasons()
+    public List<ReturnReasonErpModel> GetReturnReasons(string tenantId)
     {
         return new List<ReturnReasonErpModel>();
     }
 
-    public List<DateTime> GetUniqueDatesForFreightDocuments(string vendorId)
+    public List<DateTime> GetUniqueDatesForFreightDocuments(string tenantId, string vendorId)
     {
         return new List<DateTime>();
     }
 
-    public List<DateTime> GetUniqueDatesForQuality(string vendorId)
+    public List<DateTime> GetUniqueDatesForQuality(string tenantId, string vendorId)
     {
         return new List<DateTime>();
     }
 
-    public List<VendorCultureConnectionErpModel> GetVendorCultureConnections(string vendorId = null, string cultureId = null)
+    public List<VendorCultureConnectionErpModel> GetVendorCultureConnections(string tenantId, string vendorId = null, string cultureId = null)
     {
         return new List<VendorCultureConnectionErpModel>();
     }
 
-    public List<VendorSubCultureConnectionErpModel> GetVendorSubCultureConnections(string vendorId)
+    public List<VendorSubCultureConnectionErpModel> GetVendorSubCultureConnections(string tenantId, string vendorId)
     {
         return new List<VendorSubCultureConnectionErpModel>();
     }
 
-    public List<VendorToVendorConnectionErpModel> GetVendorToVendorConnections(string vendorId)
+    public List<VendorToVendorConnectionErpModel> GetVendorToVendorConnections(string tenantId, string vendorId)
     {
         return new List<VendorToVendorConnectionErpModel>();
     }
 
-    public ForecastResponseErpModel PostForecast(string vendorId, int week, string ean, int forecast)
+    public ForecastResponseErpModel PostForecast(string tenantId, string vendorId, int week, string ean, int forecast)
     {
         return new ForecastResponseErpModel();
     }
 
-    public void UpdateQuantityFreightDocument(string vendorId, string freightDocument, int eur, int gray, int seats)
+    public void UpdateQuantityFreightDocument(string tenantId, string vendorId, string freightDocument, int eur, int gray, int seats)
     {
     }
 

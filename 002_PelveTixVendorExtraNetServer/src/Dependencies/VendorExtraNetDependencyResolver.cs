@@ -76,6 +76,10 @@ public class VendorExtraNetDependencyResolver : IDependencyResolver, IConfigSort
         //News Service
         services.AddTransient<INewsService, TestNewsService>();
 
+        //Market information and external pages
+        services.AddTransient<IMarketInformationService, TestMarketInformationService>();
+        services.AddTransient<IExternalPageService, TestExternalPageService>();
+
         //Message
         services.AddTransient<MessageService>();
         services.AddTransient<MessageSelectionService>();

@@ -28,6 +28,7 @@ public class PricePerDayAndCultureErpModel : IEntityCloneable
     public string DirectUnitCostStr { get; set; }
     public string CustomerId { get; set; }
     public string CustomerName { get; set; }
+    public string SortName { get; set; }
 
     /// <summary>
     /// Shallow copy: strings are shared, which is fine because they are immutable, and value fields

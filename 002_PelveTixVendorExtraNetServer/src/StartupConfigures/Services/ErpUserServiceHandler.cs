@@ -42,6 +42,7 @@ public class ErpUserServiceHandler : IErpUserServiceHandler
 
             erpUserServiceParams.ActiveTenantId = httpContext.GetActiveTenantIdCookie();
             string erpService = httpContext.GetSettingStringValue(VendorExtraNetSettingsDefinition.Erp.ApiServiceMode.Key);
+            erpUserServiceParams.ApiDomain = httpContext.GetSettingStringValue(VendorExtraNetSettingsDefinition.Erp.ApiDomain.Key);
 
             foreach (IErpService itemErpService in _erpServices)
             {

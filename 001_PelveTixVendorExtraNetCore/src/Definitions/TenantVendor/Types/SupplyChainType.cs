@@ -9,6 +9,7 @@ namespace PelveTix.VendorExtraNet.Core.Definitions.TenantVendor.Types
         Member = 15,
         MemberMG = 16,
         AppleKingdom = 17,
+        Hibma = 18,
         EU = 20,
         KoncernSG = 99,
         Error = 9999

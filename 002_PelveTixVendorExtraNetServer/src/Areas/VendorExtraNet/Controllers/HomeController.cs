@@ -7,7 +7,6 @@ using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code;
 using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.Contact;
 using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices;
 using PelveTix.VendorExtraNet.Server.Helpers;
-using PelveTix.VendorExtraNet.Server.Services;
 
 namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers
 {

@@ -1,5 +1,4 @@
 using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices;
-using PelveTix.VendorExtraNet.Server.Controllers;
 using PelveTix.VendorExtraNet.Server.Helpers;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;

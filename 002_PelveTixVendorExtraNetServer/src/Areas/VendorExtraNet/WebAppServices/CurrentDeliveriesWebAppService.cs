@@ -242,10 +242,10 @@ public class CurrentDeliveriesWebAppService
     public string GetChangedFlagText(LabelOrderChangeFlagEnum flag)
     {
         var items = new List<string>();
-        if (flag.HasFlag(LabelOrderChangeFlagEnum.ChangedDate)) items.Add("Date has changed");
-        if (flag.HasFlag(LabelOrderChangeFlagEnum.Printed)) items.Add("Already printed");
-        if (flag.HasFlag(LabelOrderChangeFlagEnum.QtyPalletChanged)) items.Add("Quantity of pallets changed");
-        if (flag.HasFlag(LabelOrderChangeFlagEnum.QtyOnPartialPalletChanged)) items.Add("Quantity on part-pallet changed");
+        if (flag.HasFlag(LabelOrderChangeFlagEnum.DateChanged)) items.Add("Date has changed");
+        if (flag.HasFlag(LabelOrderChangeFlagEnum.AlreadyPrinted)) items.Add("Already printed");
+        if (flag.HasFlag(LabelOrderChangeFlagEnum.QuantityPalletChanged)) items.Add("Quantity of pallets changed");
+        if (flag.HasFlag(LabelOrderChangeFlagEnum.QuantityPartPalletChanged)) items.Add("Quantity on part-pallet changed");
         return string.Join("<br>", items);
     }
 

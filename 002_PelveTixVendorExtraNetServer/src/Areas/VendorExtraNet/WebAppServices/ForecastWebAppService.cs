@@ -53,7 +53,7 @@ public class ForecastWebAppService
             Week3 = int.Parse(week3),
             List = forecastList.Select(x => new ForecastListViewModel.ForecastListItem
             {
-                ForecastId = x.ForecastId,
+                ForecastId = x.Ean,
                 ArticleDescription = x.ArticleDescription,
                 Booked1 = x.Booked1,
                 Left1 = x.Left1,
@@ -90,7 +90,7 @@ public class ForecastWebAppService
             {
                 StatusOk = true,
                 ErrorMessage = "",
-                ForecastId = result.ForecastId,
+                ForecastId = result.Ean,
                 Week = result.Week,
                 Forecast = result.Forecast,
                 Ordered = result.Ordered,

@@ -134,12 +134,12 @@ public class FreightWebAppService
             {
                 return new FetchedChangeFreightDocumentViewModel
                 {
-                    Errors = new() { "Kunde inte hitta någon fraktsedel för " + vendorId + " med nr " + freightDocument },
+                    Errors = new List<string> { "Kunde inte hitta någon fraktsedel för " + vendorId + " med nr " + freightDocument },
                 };
             }
             return new FetchedChangeFreightDocumentViewModel
             {
-                Errors = new() { e.Message },
+                Errors = new List<string> { e.Message },
             };
         }
     }

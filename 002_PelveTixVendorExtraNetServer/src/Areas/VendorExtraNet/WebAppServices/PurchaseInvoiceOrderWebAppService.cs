@@ -116,7 +116,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
 
 			purchaseInvoiceLinesFromDb.ForEach( purchaseInvLine =>
 			{
-				if ( purchaseInvLine.SetOffLineType == (int)SetOffLineType.Market )
+				if ( purchaseInvLine.SetOffLineType == (int)SetOffLineType.MarketDontShow )
 				{
 					var purchInv = purchaseInvoiceLines.Find( purchInvLine => purchInvLine.LineNo == purchaseInvLine.ExpenseToLineNo );
 
@@ -154,7 +154,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
 
 			purchaseInvoiceLinesFromDb.ForEach( purchaseInvLine =>
 			{
-				if ( purchaseInvLine.SetOffLineType == SetOffLineType.Market )
+				if ( purchaseInvLine.SetOffLineType == SetOffLineType.MarketDontShow )
 				{
 					var purchInv = purchaseInvoiceLines.Find( purchInvLine => purchInvLine.LineNo == purchaseInvLine.ExpenseToLineNo );
 
@@ -226,18 +226,18 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
 
         private List<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel> GetInvoiceLinesByVendorNo( string vendorNo)
         {
-            var purchaseInvoiceLines = GetPurchaseInvoiceOrderLinesByFilter( vendorNo, PurchaseInvType.Invoice );
+            var purchaseInvoiceLines = GetPurchaseInvoiceOrderLinesByFilter<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel>( vendorNo, PurchaseInvType.Invoice );
 
             return purchaseInvoiceLines;
         }
 
-        private List<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel> GetPurchaseInvoiceOrderLinesByFilter( string vendorId, 
-            PurchaseInvType type, List<string>? headers = null )
+        public List<T> GetPurchaseInvoiceOrderLinesByFilter<T>( string vendorId, 
+            PurchaseInvType type, List<string>? headers = null ) where T : ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel, new()
         {
             var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
             var purchaseInvOrderLines = erpUserServiceParams.ErpService.GetPurchaseInvOrderLines( erpUserServiceParams.ActiveTenantId, vendorId, type, headers );
 
-            var purchaseInvOrderViewModels = purchaseInvOrderLines.Select( x => new ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel
+            var purchaseInvOrderViewModels = purchaseInvOrderLines.Select( x => new T
             {
                 DocumentNo = x.HeaderId,
                 LineNo = x.LineId,
@@ -282,7 +282,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
 
         private List<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel> GetInvoiceLinesByDocumentNo( string vendorId, string documentNo )
         {
-            var purchaseInvoiceLines = GetPurchaseInvoiceOrderLinesByFilter( vendorId, PurchaseInvType.Invoice, new List<string> { documentNo } );
+            var purchaseInvoiceLines = GetPurchaseInvoiceOrderLinesByFilter<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel>( vendorId, PurchaseInvType.Invoice, new List<string> { documentNo } );
 
             return purchaseInvoiceLines;
         }

@@ -1,6 +1,5 @@
 using System.Globalization;
 using PelveTix.VendorExtraNet.Core.Erp.Models;
-using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Conversions;
 using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.PurchaseInvoice;
 using PelveTix.VendorExtraNet.Server.StartupConfigures.Services;
 

@@ -3,12 +3,9 @@ using Newtonsoft.Json;
 
 using PelveTix.VendorExtraNet.Core.Erp;
 using PelveTix.VendorExtraNet.Core.Erp.Models;
-using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.PurchaseOrder;
 using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.SetOffPeriod;
-using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.Base;
 using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.CurrentDeliveries;
 using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.PurchaseInvoice;
-using PelveTix.VendorExtraNet.Server.Services.Authorization.Identity.Services;
 using PelveTix.VendorExtraNet.Server.StartupConfigures.Services;
 
 namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices;

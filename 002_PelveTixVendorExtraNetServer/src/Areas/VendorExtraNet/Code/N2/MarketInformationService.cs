@@ -38,7 +38,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.N2
         public IEnumerable<MarketInformationItemModel> GetMarketInformationItems(int maxAmount)
         {
 
-            var wait = _queryHelper.PublishedItems(_vendorextranetAppSettings.DorlatecN2RootId, _n2CmsStorage, _extranetMarketInformation);
+            var wait = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, _extranetMarketInformation);
             var wait2 = wait.OrderByDescending(x => x.Published).Take(maxAmount);
 
             return ConvertToMarketInformationItems(wait2);
@@ -54,7 +54,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.N2
             DateTime startDate = new DateTime(year, 1, 1);
             DateTime endDate = startDate.AddYears(1);
 
-            var wait = _queryHelper.PublishedItems(_vendorextranetAppSettings.DorlatecN2RootId, _n2CmsStorage, _extranetMarketInformation);
+            var wait = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, _extranetMarketInformation);
             var x = wait.Where(i => i.Published >= startDate && i.Published < endDate);
 
             return ConvertToMarketInformationItems(x);
@@ -67,7 +67,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.N2
         /// <returns></returns>
         public IEnumerable<int> GetArchiveYears()
         {
-            var wait = _queryHelper.PublishedItems(_vendorextranetAppSettings.DorlatecN2RootId, _n2CmsStorage, _extranetMarketInformation);
+            var wait = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, _extranetMarketInformation);
 
             var model = wait.GroupBy(x => x.Published.Value.Year).OrderByDescending(x => x.Key).Select(x => x.Key).ToList();
 

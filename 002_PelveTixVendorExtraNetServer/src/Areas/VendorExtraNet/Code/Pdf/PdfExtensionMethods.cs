@@ -47,7 +47,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.Pdf
         }
 
         public static string PdfLink(
-            string url,
+            this string url,
             string filename,
             string btnSize = "",
             params IPdfModifier[] modifiers)

@@ -4,6 +4,11 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.
 
 public class AddMessageSelectionViewModel
 {
+    /// <summary>
+    /// HideLayout value of a selection edited in a popup window (query hideLayout=1).
+    /// </summary>
+    public const int EditSelectionDivInPopupWindow = 1;
+
     public AddMessageSelectionViewModel()
     {
         this.UserIds = [];

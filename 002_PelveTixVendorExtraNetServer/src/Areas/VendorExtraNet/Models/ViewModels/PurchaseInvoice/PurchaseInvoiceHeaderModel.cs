@@ -153,7 +153,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.
         /// </summary>
         public string PdfLink { get; set; }
 
-        public TenantVendor.Types.SupplyChainType SupplyChainType { get; set; }
+        public Core.Definitions.TenantVendor.Types.SupplyChainType SupplyChainType { get; set; }
 
         public string SupplyChainFullDescription
         {
@@ -161,7 +161,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.
             {
                 DateTime date = DateTime.Now;
 
-                if (this.SupplyChainType == TenantVendor.Types.SupplyChainType.Hibma && date <= new DateTime(2024, 12, 31))
+                if (this.SupplyChainType == Core.Definitions.TenantVendor.Types.SupplyChainType.Hibma && date <= new DateTime(2024, 12, 31))
                 {
                     return "Denna avräkning, samt försäljning av produkterna, är gjord på uppdrag av Exempelodlarnas Förbund.";
                 }

@@ -1,0 +1,32 @@
+/*
+ * The module's foundation data injector, handed to the platform at start. The module's data comes
+ * through its demo and test setups, so there is no general data to inject.
+ */
+using System;
+using System.Reflection;
+using PelveTix.Shared.Core.Data.Demo;
+
+namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.Foundation
+{
+    public class VendorExtraNetGeneralDataInjector : IFoundationDataInjector
+    {
+        public string GetModuleName()
+        {
+            return "VendorExtraNet";
+        }
+
+        public string GetName()
+        {
+            return MethodBase.GetCurrentMethod().DeclaringType.Name;
+        }
+
+        public double GetSortOrder()
+        {
+            return 60;
+        }
+
+        public void InjectData(IServiceProvider serviceProvider, string tenantId)
+        {
+        }
+    }
+}

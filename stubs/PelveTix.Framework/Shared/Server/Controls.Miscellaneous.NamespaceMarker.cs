@@ -1,0 +1,5 @@
+// Part of the stand-in for the PelveTix platform, which is not here: the module imports this
+// namespace without using a type from it; this marker only makes the namespace exist.
+namespace PelveTix.Shared.Server.Controls.Miscellaneous;
+
+public static class SharedServerControlsMiscellaneousNamespaceMarker { }
