@@ -45,7 +45,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers
 
                 using (var httpClient = new HttpClient())
                 {
-                    httpClient.DefaultRequestHeaders.Add("Cookie", _appSettings.CookiesSettings.Prefix + "ActiveTenantId=" + HttpContext.GetActiveTenantIdCookie() + ";");
+                    httpClient.DefaultRequestHeaders.Add("Cookie", Request.Headers.Cookie.ToString());
 
                     html = httpClient.GetStringAsync(requestUri).ConfigureAwait(continueOnCapturedContext: false).GetAwaiter().GetResult();
                 }
