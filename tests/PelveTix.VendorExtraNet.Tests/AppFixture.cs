@@ -11,7 +11,7 @@ namespace PelveTix.VendorExtraNet.Tests;
 /// </summary>
 public class AppFixture : WebApplicationFactory<Program>
 {
-    public const string Database = "vendorextranet_test";
+    public static readonly string Database = Environment.GetEnvironmentVariable("VENDOREXTRANET_TEST_DATABASE") ?? "vendorextranet_test";
 
     public static string ConnectionString(string database) =>
         $"Host=127.0.0.1;Port=5432;Database={database};Username=vendorextranet;Password=vendorextranet";
