@@ -240,6 +240,14 @@ namespace PelveTix.VendorExtraNet.Core.Erp
                     RecycledPackingCode = "RBACK",
                 };
 
+                // Every fourth order is a crate line, which the ongoing settlements count as
+                // crates rather than products.
+                if (i % 4 == 3)
+                {
+                    model.ArticleId = "RBACK";
+                    model.ArticleName = "RB 60x40x194 Hellåda";
+                }
+
                 // Each order gets a distinct id: with startIndex 0, i = 0..9 gives OrderId
                 // 100..109 and OrderLineId 1000..1009.
                 model.OrderId = model.OrderId + i + startIndex;
@@ -318,7 +326,7 @@ namespace PelveTix.VendorExtraNet.Core.Erp
         }
         
         /// <summary>
-        /// For each header, builds six positions from fourteen lines; HeaderId comes out as
+        /// For each header, builds seven positions from seventeen lines; HeaderId comes out as
         /// "1000".."1004" for headers 0..4.
         /// </summary>
         private List<PurchaseInvoiceOrderLineErpModel> GetTestPurchaseInvOrderLines_with_Scenario(int countHeaders)
@@ -364,6 +372,14 @@ namespace PelveTix.VendorExtraNet.Core.Erp
                 AddPurchaseInvoiceOrderLineErpModel(positions, CreatePurchaseInvOrderLineUsingTemplate(rowIndex, "3800", "Marknadsföringsavgift", -5000, "ST", 18.47M), headerId, rowIndex);
                 AddPurchaseInvoiceOrderLineErpModel(positions, CreatePurchaseInvOrderLineUsingTemplate(rowIndex, "3800", "Marknadsföringsavgift", -5000, "ST", 18.47M), headerId, rowIndex);
                 AddPurchaseInvoiceOrderLineErpModel(positions, CreatePurchaseInvOrderLineUsingTemplate(rowIndex, "3800", "Marknadsföringsavgift2", -8173, "ST", 18.47M), headerId, rowIndex);
+
+                // Market fee not shown: the detail page deducts it from the tomato position
+                // (LineId 10001) that ExpenseToLineNo points to.
+                rowIndex++;
+                var marketFee = CreatePurchaseInvOrderLineUsingTemplate(rowIndex, "3810", "Marknadsavgift", -240, "KG", 0.5M);
+                marketFee.SetOffLineType = SetOffLineType.MarketDontShow;
+                marketFee.ExpenseToLineNo = 10001;
+                AddPurchaseInvoiceOrderLineErpModel(positions, marketFee, headerId, rowIndex);
             }
             return positions;
         }

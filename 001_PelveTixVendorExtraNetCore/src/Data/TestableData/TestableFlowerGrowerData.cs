@@ -2,14 +2,17 @@
  * Builds the flower-grower test tenant: Init fills the inherited TenantData lists with one vendor
  * and the three countries. The vendor is a clone of the shared template with its own id, name and
  * contact details. Its purchase lines are a year of generated data for two flower articles,
- * produced by TestableDataHelper with the dateTimeProvider given to the constructor. Init must run
- * before the lists are read, since the constructor leaves them empty.
+ * produced by TestableDataHelper with the dateTimeProvider given to the constructor, and its other
+ * ERP lists and forecasts are built from those articles. Init must run before the lists are read,
+ * since the constructor leaves them empty.
  */
 using System.Collections.Generic;
+using System.Linq;
 using PelveTix.Shared.Core.Helpers.DateTimeProvider;
 using PelveTix.VendorExtraNet.Core.Data.InMemory;
 using PelveTix.VendorExtraNet.Core.Data.TestableData.Models;
 using PelveTix.VendorExtraNet.Core.Definitions;
+using PelveTix.VendorExtraNet.Core.Erp;
 using PelveTix.VendorExtraNet.Core.Erp.Models;
 using PelveTix.VendorExtraNet.Core.Data.TestableData.Entities;
 
@@ -36,8 +39,10 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
 
         public void Init()
         {
-            // Both steps AddRange onto the existing lists, so calling Init twice doubles every
-            // entry.
+            // Both steps AddRange onto lists cleared first, so calling Init again (on every
+            // demo-data restore) builds them anew instead of doubling them.
+            VendorInfos.Clear();
+            Countries.Clear();
             CreateVendors();
             Countries.AddRange(TestableDataHelper.CreateCountries());
         }
@@ -72,6 +77,16 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
                 Vendor = vendor,
                 PricesPerDayAndCulture = CreateVegetablePricePerDayAndCultures(vendor.Id),
             };
+            TestableDataHelper.AddErpData(_dateTimeProvider, result);
+
+            // The shared TestErpData.Forecasts is seeded anew from the clock and the vendor gets
+            // copies, so saved forecasts stay with the vendor.
+            lock (TestErpData.Forecasts)
+            {
+                TestErpData.Forecasts.Clear();
+                TestErpData.Forecasts.AddRange(TestableDataHelper.CreateForecasts(_dateTimeProvider, result));
+                result.Forecasts = TestErpData.Forecasts.Select(x => (TestErpData.ForecastTestModel)x.Clone()).ToList();
+            }
             return result;
         }
 

@@ -1,12 +1,15 @@
 /*
  * Builds the vegetable test tenant with two vendors, a vegetable grower and an apple grower, plus
- * the three countries. Init must run before the inherited lists are read. It clones the shared
- * vendor template for each vendor, overrides its identity and contact fields, and attaches
- * generated purchase lines from TestableDataHelper for two articles each. Only the vegetable
- * grower also gets return shipments: three fixed lines dated from the provider's clock. The static
- * OvermogetId and ViktfelId hold return reason codes.
+ * the three countries and the two return reasons. Init must run before the inherited lists are
+ * read. It clones the shared vendor template for each vendor, overrides its identity and contact
+ * fields, and attaches generated purchase lines from TestableDataHelper (three articles for the
+ * vegetable grower, two for the apple grower) and the other ERP lists built from those articles.
+ * The two vendors may switch to each other. Only the vegetable grower also gets return shipments:
+ * three fixed lines dated from the provider's clock. The static OvermogetId and ViktfelId hold
+ * return reason codes.
  */
 using System.Collections.Generic;
+using System.Linq;
 using PelveTix.Shared.Core.Helpers.DateTimeProvider;
 using PelveTix.VendorExtraNet.Core.Data.InMemory;
 using PelveTix.VendorExtraNet.Core.Data.TestableData.Models;
@@ -44,10 +47,15 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
 
         public void Init()
         {
-            // Vendors are added before countries; both go through AddRange onto lists created by
-            // the TenantData constructor, so calling Init twice doubles every entry.
+            // Vendors are added before countries; the lists are cleared first, so calling Init
+            // again (on every demo-data restore) builds them anew instead of doubling them.
+            VendorInfos.Clear();
+            Countries.Clear();
+            ReturnReasons.Clear();
             CreateVendors();
             Countries.AddRange(TestableDataHelper.CreateCountries());
+            ReturnReasons.Add(new ReturnReasonErpModel { Code = OvermogetId, Description = "Övermoget" });
+            ReturnReasons.Add(new ReturnReasonErpModel { Code = ViktfelId, Description = "Viktfel" });
         }
 
         private void CreateVendors()
@@ -58,8 +66,11 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
                 CreateAppleGrowerVendor()
             };
 
-            // AddRange keeps list order: the vegetable grower first, then the apple grower.
+            // AddRange keeps list order: the vegetable grower first, then the apple grower. Each
+            // may switch to either of the two, itself included, as the vendor switch checks both.
             VendorInfos.AddRange(list);
+            var connections = list.Select(x => new VendorToVendorConnectionErpModel { VendorId = x.VendorId, VendorName = x.Vendor.Name }).ToList();
+            list.ForEach(x => x.VendorToVendorConnections = connections);
         }
 
         private VendorInfo CreateVegetableGrowerVendor()
@@ -83,6 +94,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
                 PricesPerDayAndCulture = CreateVegetablePricePerDayAndCultures(vendor.Id),
                 ReturnShipments = CreateVegetableReturnShipmentItems(vendor.Id),
             };
+            TestableDataHelper.AddErpData(_dateTimeProvider, result);
             return result;
         }
 
@@ -106,12 +118,13 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
                 Vendor = vendor,
                 PricesPerDayAndCulture = CreateApplePricePerDayAndCultures(vendor.Id)
             };
+            TestableDataHelper.AddErpData(_dateTimeProvider, result);
             return result;
         }
 
         /// <summary>
-        /// Two tomato articles, TO13 and TO14, at 11.4 and 9 per unit; TO13 is also the article No
-        /// of the first return line.
+        /// Two tomato articles, TO13 and TO14, at 11.4 and 9 per unit, and the cucumber GU13 at 4.5;
+        /// TO13 is also the article No of the first return line.
         /// </summary>
         public List<PricePerDayAndCultureErpModel> CreateVegetablePricePerDayAndCultures(string vendorId)
         {
@@ -130,6 +143,13 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
                     ArticleId = "TO14",
                     CultureId = "TO",
                     DirectUnitCost = 9,
+                },
+                new PricePerDaySimpleTestModel()
+                {
+                    Description = "Gurka klass 1 12st GU01",
+                    ArticleId = "GU13",
+                    CultureId = "GU",
+                    DirectUnitCost = 4.5m,
                 },
             };
 
@@ -167,7 +187,8 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
         /// <summary>
         /// Returns are stored as negative quantities with a positive line amount equal to the
         /// absolute quantity times UnitPriceLcy: 48 × 12 = 576, 48 × 24 = 1152 and 24 × 12 = 288.
-        /// Every line has LineNo 1 under its own DocumentNo and reason OvermogetId.
+        /// Every line has LineNo 1 under its own DocumentNo; the first two have reason OvermogetId,
+        /// the third ViktfelId.
         /// </summary>
         public List<ReturnShipmentsErpModel> CreateVegetableReturnShipmentItems(string vendorId)
         {
@@ -219,7 +240,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
                     OrderUnitofMeasure = "LD",
                     Quantity = -24,
                     RequestedDeliveryDate = _dateTimeProvider.Now().AddDays(1),
-                    ReturnReasonCode = TestableVegetableGrowerData.OvermogetId,
+                    ReturnReasonCode = TestableVegetableGrowerData.ViktfelId,
                     UnitOfMeasure = "LD",
                     UnitPriceLcy = 12,
                 },

@@ -1,8 +1,9 @@
 namespace PelveTix.VendorExtraNet.Core.Erp.Models;
 
 /// <summary>
-/// It has no members; it only signals that the export call returned.
+/// The answer to an export: the forecasts of the weeks asked for, one entry per article and week.
 /// </summary>
 public class ForecastExportResponseErpModel
 {
+    public List<ForecastResponseErpModel> Forecasts { get; set; } = new();
 }

@@ -25,7 +25,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData.Entities
             Address = "Vendor Road 12",
             PostCode = "256 67",
             City = "Helsingborg",
-            CountryRegionCode = "SV-se",
+            CountryRegionCode = "SE",
             Contact = "Mr. Green",
             PhoneNumber = "0707-123456",
             Email = "testodlaren@testodlaren.example",
