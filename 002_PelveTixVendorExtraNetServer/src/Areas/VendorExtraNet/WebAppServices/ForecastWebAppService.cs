@@ -129,24 +129,12 @@ public class ForecastWebAppService
 
     private static DateTime FirstDateOfWeek(int year, int week)
     {
-        var yearStart = new DateTime(year, 1, 1);
-        var daysOffset = 4 - (int)yearStart.DayOfWeek;
-        var firstThursday = yearStart.AddDays(daysOffset);
-        return firstThursday.AddDays((week - 1) * 7).AddDays(-3);
+        return System.Globalization.ISOWeek.ToDateTime(year, week, DayOfWeek.Monday);
     }
 
     private static string FormatYearWeek(DateTime date)
     {
-        var cultureInfo = System.Globalization.CultureInfo.InvariantCulture;
-        var calendar = cultureInfo.Calendar;
-
-        var weekNumber = cultureInfo.Calendar.GetWeekOfYear(date.AddDays(4 - (int)date.DayOfWeek),
-                                                            cultureInfo.DateTimeFormat.CalendarWeekRule,
-                                                            cultureInfo.DateTimeFormat.FirstDayOfWeek);
-
-        var year = calendar.GetYear(date.AddDays(4 - (int)date.DayOfWeek));
-
-        return $"{year}{weekNumber:D2}";
+        return $"{System.Globalization.ISOWeek.GetYear(date)}{System.Globalization.ISOWeek.GetWeekOfYear(date):D2}";
     }
 
     #endregion
