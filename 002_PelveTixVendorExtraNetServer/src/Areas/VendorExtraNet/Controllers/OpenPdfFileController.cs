@@ -52,7 +52,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers
                 }
             }
 
-            return null;
+            return NotFound();
         }
     }
     #endregion

@@ -1,0 +1,47 @@
+using System.Net;
+
+namespace PelveTix.VendorExtraNet.Tests.Reports;
+
+/// <summary>
+/// Profil and the vendor switch as vgvendor (65000), who may switch to the apple grower 70000.
+/// </summary>
+[Collection("App")]
+public class ProfileTests(AppFixture app)
+{
+    [Fact]
+    public async Task ProfileShowsTheVendorAndItsCountry()
+    {
+        var client = await app.SignedIn("vgvendor");
+
+        var profile = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile"));
+
+        Assert.Contains("<dd>Grönsaks Test Odlaren</dd>", profile);
+        Assert.Contains("<dd>Sverige (SE)</dd>", profile);
+        Assert.Contains("<dd>Test</dd>", profile);
+    }
+
+    [Fact]
+    public async Task SwitchToAConnectedVendorShowsItsData()
+    {
+        var client = await app.SignedIn("vgvendor");
+
+        var page = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/VendorExtraNetMenuPlugin/VendorPersonalize"));
+        await client.GetAsync("/VendorExtraNet/VendorExtraNetMenuPlugin/VendorPersonalizeSelect?returnUrl=/&vendorId=65000&newVendorId=70000");
+        var profile = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile"));
+
+        Assert.Contains("newVendorId=70000\">70000 – Äppel Test Odlaren</a>", page);
+        Assert.Contains("<dd>Äppel Test Odlaren</dd>", profile);
+    }
+
+    [Fact]
+    public async Task SwitchToAnUnconnectedVendorIsRefused()
+    {
+        var client = await app.SignedIn("vgvendor");
+
+        var response = await client.GetAsync("/VendorExtraNet/VendorExtraNetMenuPlugin/VendorPersonalizeSelect?returnUrl=/&vendorId=65000&newVendorId=75000");
+        var profile = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile"));
+
+        Assert.False(response.IsSuccessStatusCode);
+        Assert.Contains("<dd>Grönsaks Test Odlaren</dd>", profile);
+    }
+}
