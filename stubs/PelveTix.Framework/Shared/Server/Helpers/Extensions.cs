@@ -2,8 +2,10 @@
 // the signed-in user (active tenant cookie, settings, name, user id, roles).
 using System.Security.Claims;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using PelveTix.Auth.Contract.ConfigEntities.Applications;
 using PelveTix.Shared.Server.Configuration;
+using PelveTix.Shared.Server.Services.ContextSettings;
 
 namespace PelveTix.Shared.Server.Helpers;
 
@@ -23,16 +25,49 @@ public static class SharedHttpContextExtensions
         return context?.Request.Cookies[context.GetActiveTenantIdCookieName()];
     }
 
-    // Placeholder (phase 2): the user's value, else the active tenant's, else the default.
-    public static string GetSettingStringValue(this HttpContext context, string key)
+    /// <summary>Makes the tenant the active one (cookie, path /, lifetime of the sign-in).</summary>
+    public static void SetActiveTenantIdCookie(this HttpContext context, string tenantId)
     {
-        return null;
+        CookiesSettings cookiesSettings = AppSettingsHelper.GetAppSettings().CookiesSettings;
+        var options = new CookieOptions { Path = "/", HttpOnly = true, Expires = DateTimeOffset.UtcNow.AddMinutes(cookiesSettings.ExpirationInMinutes) };
+        if (!string.IsNullOrEmpty(cookiesSettings.Domain))
+        {
+            options.Domain = cookiesSettings.Domain;
+        }
+
+        context.Response.Cookies.Append(context.GetActiveTenantIdCookieName(), tenantId, options);
     }
 
-    // Placeholder (phase 2): as GetSettingStringValue, read as a boolean.
+    public static void DeleteActiveTenantIdCookie(this HttpContext context)
+    {
+        CookiesSettings cookiesSettings = AppSettingsHelper.GetAppSettings().CookiesSettings;
+        var options = new CookieOptions { Path = "/" };
+        if (!string.IsNullOrEmpty(cookiesSettings.Domain))
+        {
+            options.Domain = cookiesSettings.Domain;
+        }
+
+        context.Response.Cookies.Delete(context.GetActiveTenantIdCookieName(), options);
+    }
+
+    /// <summary>The setting's value for the signed-in user, else for the active tenant, else its default (as text; null when none).</summary>
+    public static string GetSettingStringValue(this HttpContext context, string key)
+    {
+        return GetSettingValue(context, key)?.ToString();
+    }
+
+    /// <summary>As GetSettingStringValue, read as a boolean (false when missing or not a boolean).</summary>
     public static bool GetSettingBooleanValue(this HttpContext context, string key)
     {
-        return false;
+        object value = GetSettingValue(context, key);
+        return value is bool boolean ? boolean : bool.TryParse(value?.ToString(), out bool parsed) && parsed;
+    }
+
+    // Local methods
+    private static object GetSettingValue(HttpContext context, string key)
+    {
+        IContextSettingService settings = context?.RequestServices?.GetService<IContextSettingService>();
+        return settings?.GetValue(key, context.User.UserId(), context.GetActiveTenantIdCookie());
     }
 }
 
