@@ -40,6 +40,14 @@ public class AppConfigDefinitionsMaster : IAppConfigDefinition
         };
     }
 
+    /// <summary>The platform's own definition first, then the given ones (each once, the platform's not again).</summary>
+    public static List<IAppConfigDefinition> WithPlatform(IEnumerable<IAppConfigDefinition> definitions)
+    {
+        var all = new List<IAppConfigDefinition> { new AppConfigDefinitionsMaster() };
+        all.AddRange((definitions ?? Enumerable.Empty<IAppConfigDefinition>()).Where(x => x != null && x is not AppConfigDefinitionsMaster).Distinct());
+        return all;
+    }
+
     /// <summary>Which of the platform's roles hold which of its activities.</summary>
     public List<AddUpdateAuthInMemoryActivityRolesModel> ActivityRolesGet()
     {
@@ -56,12 +64,20 @@ public class AuthInMemoryAppMasterTestData : IAuthInMemoryAppBaseData
 {
     private readonly AppConfigDefinitionsMaster _appConfigDefinitionsMaster;
     private readonly ILogger _logger;
+    private readonly List<ApplicationConfig> _applications;
 
-    /// <summary>A null logger (as the module passes) or null parts are accepted; the settings are not needed by the stand-in.</summary>
+    /// <summary>
+    /// A null logger (as the module passes) or null parts are accepted. The applications are the
+    /// platform's own plus those of the settings' AppConfigDefinitions (the host gives every one).
+    /// </summary>
     public AuthInMemoryAppMasterTestData(AppConfigDefinitionsMaster appConfigDefinitionsMaster, ILogger logger, AuthInMemorySettings authInMemorySettings)
     {
         _appConfigDefinitionsMaster = appConfigDefinitionsMaster ?? new AppConfigDefinitionsMaster();
         _logger = logger ?? NullLogger.Instance;
+        _applications = new List<ApplicationConfig> { _appConfigDefinitionsMaster.GetApplication() };
+        _applications.AddRange((authInMemorySettings?.AppConfigDefinitions ?? new List<IAppConfigDefinition>())
+            .Where(x => x != null && x is not AppConfigDefinitionsMaster)
+            .Select(x => x.GetApplication()));
     }
 
     /// <summary>The claims that put a user in the tenant: "tenant" (id) followed by "tenant_name".</summary>
@@ -108,19 +124,21 @@ public class AuthInMemoryAppMasterTestData : IAuthInMemoryAppBaseData
         _logger.LogDebug("Base behaviour added to in-memory user {UserId}", user.UserId);
     }
 
-    /// <summary>The platform's own roles.</summary>
+    /// <summary>Every role of every known application (the platform's and the modules'), each once.</summary>
     public IEnumerable<AddUpdateAuthInMemoryRoleModel> RolesGetAll()
     {
-        return _appConfigDefinitionsMaster.GetApplication().Roles
+        return _applications.SelectMany(x => x.Roles)
+            .GroupBy(x => x.RoleId).Select(x => x.First())
             .Select(x => new AddUpdateAuthInMemoryRoleModel { Id = x.RoleId, Name = x.Name })
             .ToList();
     }
 
-    /// <summary>One "activity" claim for each of the platform's own activities.</summary>
+    /// <summary>One "activity" claim for each activity of every known application, each once.</summary>
     public IEnumerable<AddUpdateAuthInMemoryClaimModel> GetAllActivitiesRoleClaims()
     {
-        return _appConfigDefinitionsMaster.GetApplication().Activities
-            .Select(x => new AddUpdateAuthInMemoryClaimModel { Type = AuthInMemoryClaimTypes.Activity, Value = x.ClaimValue })
+        return _applications.SelectMany(x => x.Activities)
+            .Select(x => x.ClaimValue).Distinct()
+            .Select(x => new AddUpdateAuthInMemoryClaimModel { Type = AuthInMemoryClaimTypes.Activity, Value = x })
             .ToList();
     }
 }

@@ -1,9 +1,13 @@
 // Part of the stand-in for the PelveTix platform, which is not here: the contracts of impersonate
-// filters and of the sign-in service the Account pages use.
+// filters, and the sign-in service the Account pages use (in-memory users).
 using System.Security.Claims;
+using Microsoft.AspNetCore.Authentication;
+using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using PelveTix.Auth.Contract.Definitions;
 using PelveTix.Auth.Contract.Models;
+using PelveTix.Base.Server.Auth;
 using PelveTix.Base.Server.Code.Impersonate;
 
 namespace PelveTix.Shared.Server.Services;
@@ -53,11 +57,14 @@ public class AccountSignInResult
 }
 
 /// <summary>
-/// The platform's sign-in of the in-memory test users (AuthModeType.InMemory); modules derive
-/// from it to add their own sign-in behaviour.
+/// The platform's sign-in of the in-memory test users (AuthModeType.InMemory): user name and test
+/// password of the users of every IAuthInMemoryTestData; modules derive from it to add their own
+/// sign-in behaviour.
 /// </summary>
 public class AccountLocalWebAppService : IAccountWebAppService
 {
+    public const string SignInFailedMessage = "Fel användarnamn eller lösenord.";
+
     protected readonly IServiceProvider _serviceProvider;
 
     public AccountLocalWebAppService(IServiceProvider serviceProvider)
@@ -65,13 +72,21 @@ public class AccountLocalWebAppService : IAccountWebAppService
         _serviceProvider = serviceProvider;
     }
 
-    public virtual Task<AccountSignInResult> SignInAsync(HttpContext httpContext, string userName, string password)
+    /// <summary>Signs the user in (cookie) and, when it has exactly one tenant, makes that the active tenant.</summary>
+    public virtual async Task<AccountSignInResult> SignInAsync(HttpContext httpContext, string userName, string password)
     {
-        return Task.FromResult(AccountSignInResult.Failed("Not implemented yet"));
+        InMemoryAuthStore store = _serviceProvider.GetRequiredService<InMemoryAuthStore>();
+        var (user, account) = store.FindAccount(userName, password);
+        if (user == null)
+        {
+            return AccountSignInResult.Failed(SignInFailedMessage);
+        }
+
+        return await store.SignInAsync(httpContext, user, account);
     }
 
     public virtual Task SignOutAsync(HttpContext httpContext)
     {
-        return Task.CompletedTask;
+        return httpContext.SignOutAsync(CookieAuthenticationDefaults.AuthenticationScheme);
     }
 }
