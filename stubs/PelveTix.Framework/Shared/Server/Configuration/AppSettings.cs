@@ -19,7 +19,14 @@ public class CookiesSettings
     /// <summary>Put before the name of every cookie the platform and modules set.</summary>
     public string Prefix { get; set; } = string.Empty;
     public int ExpirationInMinutes { get; set; } = 60;
-    public string Domain { get; set; }
+    private string _domain;
+
+    /// <summary>The cookies' domain; null (no Domain attribute) when not configured or empty, since "domain=" is refused by cookie clients.</summary>
+    public string Domain
+    {
+        get => _domain;
+        set => _domain = string.IsNullOrEmpty(value) ? null : value;
+    }
 }
 
 public class AuthSettings
