@@ -49,6 +49,7 @@ public class VendorAuthCookieCheckMiddleWare
                         // Not ok
                         var afterLoginUrl = path;
                         context.Response.Redirect($"/VendorExtraNet/Home/UpdateVendorCookie?ReturnUrl=" + afterLoginUrl);
+                        return;
                     }
                 }
             }
