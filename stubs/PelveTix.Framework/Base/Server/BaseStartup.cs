@@ -2,6 +2,8 @@
 // registration and request pipeline, joining the parts the modules put in the container (see
 // DESIGN.md, "The platform stand-in").
 using System.Reflection;
+using System.Text.Encodings.Web;
+using System.Text.Unicode;
 using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -13,6 +15,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.WebEncoders;
 using PelveTix.Auth.Contract.ConfigEntities.Applications;
 using PelveTix.Auth.Contract.Definitions;
 using PelveTix.Auth.Contract.Definitions.AppConfigs;
@@ -73,6 +76,8 @@ public static class BaseStartup
         // The platform's sign-in comes first, so a module's registration (made later) is the one used.
         services.AddTransient<IAccountWebAppService, AccountLocalWebAppService>();
 
+        // Pages keep Swedish letters as they are instead of as character references.
+        services.Configure<WebEncoderOptions>(options => options.TextEncoderSettings = new TextEncoderSettings(UnicodeRanges.All));
         IMvcBuilder mvc = services.AddControllersWithViews();
         mvc.ConfigureApplicationPartManager(manager =>
         {
