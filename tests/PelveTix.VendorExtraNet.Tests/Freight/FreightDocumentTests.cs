@@ -18,10 +18,13 @@ public class FreightDocumentTests(AppFixture app)
     {
         var client = await app.SignedIn("vgvendor");
 
+        var empty = await client.GetStringAsync("/VendorExtraNet/FreightDocument/List");
         var page = await client.GetStringAsync("/VendorExtraNet/FreightDocument/List?shipmentDate=" + Today);
         var list = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/FreightDocument/DocumentItems?selectedDate=" + Today));
         var pdf = await client.GetAsync("/VendorExtraNet/OpenPdfFile/Index?documentType=1&documentNo=FS6500001");
 
+        Assert.Contains($"<option>{Today}</option>", empty);
+        Assert.DoesNotContain("data-load", empty);
         Assert.Contains($"<option selected=\"selected\">{Today}</option>", page);
         Assert.Contains("data-load=\"/VendorExtraNet/FreightDocument/DocumentItems?selectedDate=" + Today, page);
         Assert.Contains("<td>FS6500002</td><td>T6500002</td>", list);
