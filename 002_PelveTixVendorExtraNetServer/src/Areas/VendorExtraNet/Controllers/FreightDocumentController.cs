@@ -50,7 +50,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers
             ChangeFreightDocumentViewModel model = _freightWebAppService.GetChangeFreightViewModel(vendorId, freight);
             if (model == null || !model.CanChangeFreightDocument)
             {
-                return RedirectToAction("AccessDenied", "Account");
+                return RedirectToAction("AccessDenied", "Account", new { area = "" });
             }
 
             return View(model);
