@@ -42,8 +42,8 @@ public class SignInTests
         var vegetableMenu = await (await _app.SignedIn("vgvendor")).GetStringAsync("/VendorExtraNet/Home/Index");
         var flowerMenu = await (await _app.SignedIn("fgvendor")).GetStringAsync("/VendorExtraNet/Home/Index");
 
-        Assert.DoesNotContain("/VendorExtraNet/Forecast/Index", vegetableMenu);
-        Assert.Contains("/VendorExtraNet/Forecast/Index", flowerMenu);
+        Assert.DoesNotContain("href=\"/VendorExtraNet/Forecast\"", vegetableMenu);
+        Assert.Contains("href=\"/VendorExtraNet/Forecast\"", flowerMenu);
         Assert.Contains("Vegetable Grower Test Company", vegetableMenu);
     }
 
