@@ -49,7 +49,6 @@ public class VendorAuthCookieCheckMiddleWare
                         // Not ok
                         var afterLoginUrl = path;
                         context.Response.Redirect($"/VendorExtraNet/Home/UpdateVendorCookie?ReturnUrl=" + afterLoginUrl);
-                        return;
                     }
                 }
             }
