@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
 
@@ -19,7 +18,7 @@ public class ForecastTests(AppFixture app)
     {
         var client = await app.SignedIn("fgvendor");
 
-        var index = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/Forecast/Index"));
+        var index = await client.GetStringAsync("/VendorExtraNet/Forecast/Index");
         var saved = await client.PostAsJsonAsync("/VendorExtraNet/Forecast/SaveForecast", new { ForecastId = "7350000000002", Week, Forecast = 987 });
         var left = (await saved.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("left").GetInt32();
         var table = await client.GetStringAsync($"/VendorExtraNet/Forecast/DataTable?weekNr={Week}&cultureId=BL&subCultureId=BL14");

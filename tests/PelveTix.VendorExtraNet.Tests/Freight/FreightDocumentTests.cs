@@ -20,7 +20,7 @@ public class FreightDocumentTests(AppFixture app)
 
         var empty = await client.GetStringAsync("/VendorExtraNet/FreightDocument/List");
         var page = await client.GetStringAsync("/VendorExtraNet/FreightDocument/List?shipmentDate=" + Today);
-        var list = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/FreightDocument/DocumentItems?selectedDate=" + Today));
+        var list = await client.GetStringAsync("/VendorExtraNet/FreightDocument/DocumentItems?selectedDate=" + Today);
         var pdf = await client.GetAsync("/VendorExtraNet/OpenPdfFile/Index?documentType=1&documentNo=FS6500001");
 
         Assert.Contains($"<option>{Today}</option>", empty);
@@ -78,7 +78,7 @@ public class FreightDocumentTests(AppFixture app)
     {
         var client = await app.SignedIn("vgvendor");
 
-        var unknown = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/FreightDocument/FetchChangeFreightDocument?freight=FS0"));
+        var unknown = await client.GetStringAsync("/VendorExtraNet/FreightDocument/FetchChangeFreightDocument?freight=FS0");
         var foreign = await client.PostForm("/VendorExtraNet/FreightDocument/SaveChangeFreightDocument", ("freight", "FS7000001"), ("eur", "1"), ("gray", "1"), ("seats", "1"));
 
         Assert.Contains("Kunde inte hitta någon fraktsedel för 65000 med nr FS0", unknown);

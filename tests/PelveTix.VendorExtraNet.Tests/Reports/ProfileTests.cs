@@ -1,5 +1,3 @@
-using System.Net;
-
 namespace PelveTix.VendorExtraNet.Tests.Reports;
 
 /// <summary>
@@ -13,7 +11,7 @@ public class ProfileTests(AppFixture app)
     {
         var client = await app.SignedIn("vgvendor");
 
-        var profile = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile"));
+        var profile = await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile");
 
         Assert.Contains("<dd>Grönsaks Test Odlaren</dd>", profile);
         Assert.Contains("<dd>Sverige (SE)</dd>", profile);
@@ -25,9 +23,9 @@ public class ProfileTests(AppFixture app)
     {
         var client = await app.SignedIn("vgvendor");
 
-        var page = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/VendorExtraNetMenuPlugin/VendorPersonalize"));
+        var page = await client.GetStringAsync("/VendorExtraNet/VendorExtraNetMenuPlugin/VendorPersonalize");
         await client.GetAsync("/VendorExtraNet/VendorExtraNetMenuPlugin/VendorPersonalizeSelect?returnUrl=/&vendorId=65000&newVendorId=70000");
-        var profile = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile"));
+        var profile = await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile");
 
         Assert.Contains("newVendorId=70000\">70000 – Äppel Test Odlaren</a>", page);
         Assert.Contains("<dd>Äppel Test Odlaren</dd>", profile);
@@ -39,7 +37,7 @@ public class ProfileTests(AppFixture app)
         var client = await app.SignedIn("vgvendor");
 
         var response = await client.GetAsync("/VendorExtraNet/VendorExtraNetMenuPlugin/VendorPersonalizeSelect?returnUrl=/&vendorId=65000&newVendorId=75000");
-        var profile = WebUtility.HtmlDecode(await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile"));
+        var profile = await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile");
 
         Assert.False(response.IsSuccessStatusCode);
         Assert.Contains("<dd>Grönsaks Test Odlaren</dd>", profile);

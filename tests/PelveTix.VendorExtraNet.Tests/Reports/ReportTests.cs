@@ -1,4 +1,3 @@
-using System.Net;
 using System.Text.RegularExpressions;
 
 namespace PelveTix.VendorExtraNet.Tests.Reports;
@@ -30,7 +29,7 @@ public class ReportTests(AppFixture app)
     {
         var client = await app.SignedIn("vgvendor");
 
-        var today = WebUtility.HtmlDecode(await client.GetStringAsync($"/VendorExtraNet/ReturnShipments/DataTable?fromDate={Day(0)}&toDate={Day(0)}&cultureCode=TO"));
+        var today = await client.GetStringAsync($"/VendorExtraNet/ReturnShipments/DataTable?fromDate={Day(0)}&toDate={Day(0)}&cultureCode=TO");
 
         Assert.Contains("<td>Tomat RB filmad x6kg pp</td>", today);
         Assert.Contains("<td>Övermoget</td>", today);
