@@ -56,7 +56,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.DemoTest
 
             MessageDemoDataPalette.ReferenceDate = serviceProvider.GetService<IDateTimeProvider>().Now();
 
-            if (!vendorExtraNetStorage.MessageItems.Any())
+            if (!vendorExtraNetStorage.MessageItems.Any(x => x.TenantId == tenantId))
             {
                 vendorExtraNetStorage.Add(MessageDemoDataPalette.Entities.MessageItem("Medlemsbrev 2021",
 @"Till våra Odlare
@@ -78,7 +78,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.DemoTest
                 Som odlare och delägare i Fruktgruppen hjälps vi åt för en bra säsong!
 
                 Styrelsen genom Förnamn Efternamn, Ordförande        ",
-                    sender: "Ordförande",
+                    sender: "Ordförande", tenantId: tenantId,
                     messageLevel: MessageLevel.Information, messageType: MessageType.SeeMessage,
                     createdUtc: MessageDemoDataPalette.ReferenceDate.AddDays(-4)));
                 
@@ -90,7 +90,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.DemoTest
                     Tyvärr blir även årets stämma digital.
 
                     Vill du komma i kontakt med valberedningen se info nedan.",
-                    sender: "Marknadsavdelningen",
+                    sender: "Marknadsavdelningen", tenantId: tenantId,
                     messageLevel: MessageLevel.Important, messageType: MessageType.Acknowledge,
                     createdUtc: MessageDemoDataPalette.ReferenceDate.AddDays(-3)));
                 
@@ -104,7 +104,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.DemoTest
                     Har ni frågor är ni välkomna att ringa till 000 XXX XX XX.
 
                     Hälsningar:  IT arbetarna ",
-                    sender: "IT Arbetarna",
+                    sender: "IT Arbetarna", tenantId: tenantId,
                     messageLevel: MessageLevel.Important, messageType: MessageType.Acknowledge,
                     createdUtc: MessageDemoDataPalette.ReferenceDate.AddDays(-3)));
                 
@@ -116,7 +116,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.DemoTest
                 Vänligen se över och töm era inkorgar. 
 
                 Det är bra om man dagligen raderar skräpmail och även tömmer papperskorgen. ",
-                    sender: "IT",
+                    sender: "IT", tenantId: tenantId,
                     messageLevel: MessageLevel.Warning, messageType: MessageType.WriteMessage,
                     createdUtc: MessageDemoDataPalette.ReferenceDate.AddDays(-2)));
 

@@ -69,7 +69,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers.Messag
         [Authorize(Policy = "Odlaportal_Policy_MessageAdmin")]
         public ActionResult MessageListItems()
         {
-            var response = _messageWebAppService.GetMessages();
+            var response = _messageWebAppService.GetMessages(HttpContext.GetActiveTenantIdCookie());
             return Json(response);
         }
 

@@ -32,10 +32,10 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices.Mes
             _messageSelectionService = messageSelectionService;
         }
         
-        public ServerResponse<IList<MessageListItem>> GetMessages()
+        public ServerResponse<IList<MessageListItem>> GetMessages(string tenantId)
         {
             var query =
-                from message in _customStorage.MessageItems.Where(message => message.DeletedUtc == null)
+                from message in _customStorage.MessageItems.Where(message => message.DeletedUtc == null && message.TenantId == tenantId)
                 select new MessageListItem
                 {
                     MessageItemId = message.Id, 
@@ -397,6 +397,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices.Mes
                 message.Users = _customStorage.MessageUsers.Where(user => user.MessageItemId == messageId)
                     .Select(user => new MessageUserViewModel
                     {
+                        Seen = user.UserSeenMessageUtc,
                         Answered = user.UserAnsweredUtc,
                         Answer = user.UserAnswerToMessage,
                         UserId = user.UserId
