@@ -18,6 +18,8 @@ public class AppFixture : WebApplicationFactory<Program>
 
     public AppFixture()
     {
+        // As the program's database resolver does, before this process first uses Npgsql (which reads the switch once).
+        AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
         using var connection = new NpgsqlConnection(ConnectionString("postgres"));
         connection.Open();
         using var command = connection.CreateCommand();

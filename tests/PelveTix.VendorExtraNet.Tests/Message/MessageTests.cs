@@ -71,11 +71,16 @@ public class MessageTests
     }
 
     [Fact]
-    public async Task DeletedMessageLeavesTheList()
+    public async Task TheListShowsTheTenantsMessagesWithItsDemoOnesUntilDeleted()
     {
         var (_, id, _) = await Send("Tas bort snart", "Acknowledge");
         var admin = await _app.SignedIn("vgadmin");
-        Assert.Contains("\"topic\":\"Tas bort snart\"", await Text(admin.GetAsync("/VendorExtraNet/Message/MessageListItems")));
+        var flowerAdmin = await _app.SignedIn("vesuperadmin");
+        await flowerAdmin.PostForm("/Account/ChoosedTenantSignedIn", ("tenantId", "FGTEST_PelveTix_Tenant_FlowerGrower"));
+        var list = await Text(admin.GetAsync("/VendorExtraNet/Message/MessageListItems"));
+        Assert.Contains("\"topic\":\"Tas bort snart\"", list);
+        Assert.Contains("\"topic\":\"Medlemsbrev 2021\"", list); // demo data of the tenant
+        Assert.DoesNotContain("Tas bort snart", await Text(flowerAdmin.GetAsync("/VendorExtraNet/Message/MessageListItems")));
 
         Assert.Contains("\"isValid\":true", await Text(admin.PostForm("/VendorExtraNet/Message/Delete", ("id", id))));
         Assert.DoesNotContain("Tas bort snart", await Text(admin.GetAsync("/VendorExtraNet/Message/MessageListItems")));

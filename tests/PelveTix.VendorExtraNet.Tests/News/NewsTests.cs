@@ -35,4 +35,15 @@ public class NewsTests
         Assert.All(ofYear, x => Assert.Equal(year, x));
         Assert.Equal(5, Years(await client.GetStringAsync("/VendorExtraNet/MarketInformation/GetMarketInformationByRequestedYear?filter=0")).Count());
     }
+
+    [Fact]
+    public async Task ProductSpecificationsAreForTheHolderOfEveryActivityOnly()
+    {
+        var foreman = await (await _app.SignedIn("vgforeman")).GetAsync("/VendorExtraNet/MarketInformation/ProductSpecifications");
+        var superAdmin = await _app.SignedIn("vesuperadmin");
+        await superAdmin.PostForm("/Account/ChoosedTenantSignedIn", ("tenantId", "VGTEST_PelveTix_Tenant_VegetableGrower"));
+
+        Assert.Equal("/Account/AccessDenied", foreman.RequestMessage!.RequestUri!.AbsolutePath);
+        Assert.Contains("<h1>Produktspecifikationer</h1>", await superAdmin.GetStringAsync("/VendorExtraNet/MarketInformation/ProductSpecifications"));
+    }
 }
