@@ -50,7 +50,6 @@ public class VendorAuthCookieCheckMiddleWare
                         // Not ok
                         var afterLoginUrl = path;
                         context.Response.Redirect($"/VendorExtraNet/Home/UpdateVendorCookie?ReturnUrl=" + afterLoginUrl);
-                        return;
                     }
                 }
             }
