@@ -30,7 +30,6 @@ public class VendorAuthCookieCheckMiddleWare
                     if
                     (
                         path!.Contains("/ChooseTenantSignedIn") ||
-                        path.Contains("/UpdateVendorCookie") ||
                         path.Contains("/ChoosedTenantSignedIn")
                         || path.Contains("/AccessDenied") ||
                         path.Contains("/TenantNotActive") ||
