@@ -78,7 +78,8 @@ public static class BaseStartup
 
         // Pages keep Swedish letters as they are instead of as character references.
         services.Configure<WebEncoderOptions>(options => options.TextEncoderSettings = new TextEncoderSettings(UnicodeRanges.All));
-        IMvcBuilder mvc = services.AddControllersWithViews();
+        // A property without ? is not required for that alone; [Required] says what is.
+        IMvcBuilder mvc = services.AddControllersWithViews(options => options.SuppressImplicitRequiredAttributeForNonNullableReferenceTypes = true);
         mvc.ConfigureApplicationPartManager(manager =>
         {
             foreach (Assembly assembly in container.ServerAssemblies.Append(typeof(BaseStartup).Assembly).Distinct())

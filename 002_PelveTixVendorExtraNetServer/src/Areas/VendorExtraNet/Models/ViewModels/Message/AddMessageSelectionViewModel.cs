@@ -38,7 +38,7 @@ public class AddMessageSelectionViewModel
     /// <summary>
     /// Description
     /// </summary>
-    public string? Description { get; set; }
+    public string Description { get; set; }
 
     /// <summary>
     /// Errors
