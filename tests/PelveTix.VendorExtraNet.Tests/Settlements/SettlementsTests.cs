@@ -51,8 +51,8 @@ public class SettlementsTests(AppFixture app)
 
         var rows = Regex.Matches(html, @"<tr>\s*<td>[^<]*</td><td>(\d+)</td>").Select(m => m.Groups[1].Value);
         Assert.Equal(new[] { "300", "300", "300", "300" }, rows);
-        Assert.Equal(4, Regex.Matches(json, "\"documentNo\":\"300\"").Count);
-        Assert.DoesNotContain("127", json);
+        Assert.Equal(4, Regex.Matches(json, "\"unitPrice\":").Count);
+        Assert.Equal(4, Regex.Matches(json, "\"unitPrice\":0,").Count);
     }
 
     [Fact]
