@@ -29,7 +29,7 @@ public class VendorAuthCookieCheckMiddleWare
                 {
                     if
                     (
-                        path!.Contains("/ChooseTenantSignedIn") || path.Contains("/UpdateVendorCookie") ||
+                        path!.Contains("/ChooseTenantSignedIn") ||
                         path.Contains("/ChoosedTenantSignedIn")
                         || path.Contains("/AccessDenied") ||
                         path.Contains("/TenantNotActive") ||
