@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Text;
+using System.Text.Json;
 using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
@@ -51,8 +52,9 @@ public class SettlementsTests(AppFixture app)
 
         var rows = Regex.Matches(html, @"<tr>\s*<td>[^<]*</td><td>(\d+)</td>").Select(m => m.Groups[1].Value);
         Assert.Equal(new[] { "300", "300", "300", "300" }, rows);
-        Assert.Equal(4, Regex.Matches(json, "\"unitPrice\":").Count);
-        Assert.Equal(4, Regex.Matches(json, "\"unitPrice\":0,").Count);
+        var lines = JsonDocument.Parse(json).RootElement.GetProperty("purchaseOrderLines").EnumerateArray().ToList();
+        Assert.Equal(4, lines.Count);
+        Assert.All(lines, line => Assert.Equal(0m, line.GetProperty("unitPrice").GetDecimal()));
     }
 
     [Fact]
