@@ -247,9 +247,12 @@ public class TestableErpService : IErpService
         return x == null ? null : Pdf($"Kvalitetsrapport {x.DocumentNo}", $"Datum: {x.ShipmentDate:yyyy-MM-dd}", $"Mottagare: {x.ShipToName}", $"Artikel: {x.ArticleId} {x.ArticleDescription}");
     }
 
+    /// <summary>
+    /// The reasons of the tenant's vendors, each code once.
+    /// </summary>
     public List<ReturnReasonErpModel> GetReturnReasons(string tenantId)
     {
-        return TenantData(tenantId)?.ReturnReasons.ToList() ?? new List<ReturnReasonErpModel>();
+        return TenantData(tenantId)?.VendorInfos.SelectMany(x => x.ReturnReasons).GroupBy(x => x.Code).Select(x => x.First()).ToList() ?? new List<ReturnReasonErpModel>();
     }
 
     public List<DateTime> GetUniqueDatesForFreightDocuments(string tenantId, string vendorId)

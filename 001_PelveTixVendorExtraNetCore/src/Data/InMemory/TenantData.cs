@@ -1,6 +1,6 @@
 /*
- * Holds a tenant's vendors, countries and return reasons; the constructor starts them as empty
- * lists, so subclasses can AddRange straight away, and the setters allow replacing them.
+ * Holds a tenant's vendors and countries; the constructor starts both as empty lists, so
+ * subclasses can AddRange straight away, and the setters allow replacing them.
  */
 using System.Collections.Generic;
 using PelveTix.VendorExtraNet.Core.Erp.Models;
@@ -13,11 +13,9 @@ namespace PelveTix.VendorExtraNet.Core.Data.InMemory
         {
             VendorInfos = new List<VendorInfo>();
             Countries = new List<CountryErpModel>();
-            ReturnReasons = new List<ReturnReasonErpModel>();
         }
 
         public List<VendorInfo> VendorInfos { get; set; }
         public List<CountryErpModel> Countries { get; set; }
-        public List<ReturnReasonErpModel> ReturnReasons { get; set; }
     }
 }

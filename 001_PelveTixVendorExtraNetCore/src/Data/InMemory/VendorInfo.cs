@@ -15,6 +15,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.InMemory
         {
             PricesPerDayAndCulture = new List<PricePerDayAndCultureErpModel>();
             ReturnShipments = new List<ReturnShipmentsErpModel>();
+            ReturnReasons = new List<ReturnReasonErpModel>();
             CurrentDeliveries = new List<CurrentDeliveriesErpModel>();
             DeliveryStatistics = new List<DeliveryStatisticErpModel>();
             FreightHeaders = new List<FreightHeaderErpModel>();
@@ -33,6 +34,11 @@ namespace PelveTix.VendorExtraNet.Core.Data.InMemory
         public VendorErpModel Vendor { get; set; }
         public List<PricePerDayAndCultureErpModel> PricesPerDayAndCulture { get; set; }
         public List<ReturnShipmentsErpModel> ReturnShipments { get; set; }
+        /// <summary>
+        /// The reasons the vendor's return lines give, kept with the vendor so that a tenant
+        /// migration carries them.
+        /// </summary>
+        public List<ReturnReasonErpModel> ReturnReasons { get; set; }
         public List<CurrentDeliveriesErpModel> CurrentDeliveries { get; set; }
         public List<DeliveryStatisticErpModel> DeliveryStatistics { get; set; }
         /// <summary>

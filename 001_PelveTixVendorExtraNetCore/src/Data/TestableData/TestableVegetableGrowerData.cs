@@ -51,11 +51,8 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
             // again (on every demo-data restore) builds them anew instead of doubling them.
             VendorInfos.Clear();
             Countries.Clear();
-            ReturnReasons.Clear();
             CreateVendors();
             Countries.AddRange(TestableDataHelper.CreateCountries());
-            ReturnReasons.Add(new ReturnReasonErpModel { Code = OvermogetId, Description = "Övermoget" });
-            ReturnReasons.Add(new ReturnReasonErpModel { Code = ViktfelId, Description = "Viktfel" });
         }
 
         private void CreateVendors()
@@ -93,6 +90,11 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
                 Vendor = vendor,
                 PricesPerDayAndCulture = CreateVegetablePricePerDayAndCultures(vendor.Id),
                 ReturnShipments = CreateVegetableReturnShipmentItems(vendor.Id),
+                ReturnReasons = new List<ReturnReasonErpModel>
+                {
+                    new ReturnReasonErpModel { Code = OvermogetId, Description = "Övermoget" },
+                    new ReturnReasonErpModel { Code = ViktfelId, Description = "Viktfel" },
+                },
             };
             TestableDataHelper.AddErpData(_dateTimeProvider, result);
             return result;
