@@ -58,6 +58,19 @@ public class AdminTests
     }
 
     [Fact]
+    public async Task Restoring_the_demo_data_leaves_the_tenant_as_after_the_start()
+    {
+        var admin = await _app.SignedIn("vgadmin");
+        var storage = _app.Services.GetRequiredService<TenantTestableInMemoryStorage>();
+
+        await admin.PostForm("/Admin/DemoData/Restore");
+        await admin.PostForm("/Admin/DemoData/Restore");
+
+        Assert.Equal(new[] { "65000", "70000" }, storage.Get(VegetableGrower).VendorInfos.Select(x => x.VendorId));
+        Assert.Equal(3, storage.Get(VegetableGrower).Countries.Count);
+    }
+
+    [Fact]
     public async Task Messages_deleted_long_ago_are_anonymized_and_recent_ones_are_not()
     {
         using var scope = _app.Services.CreateScope();
