@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Net;
 using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
@@ -17,7 +18,9 @@ public class SettlementsTests(AppFixture app)
 {
     private const string Url = "/VendorExtraNet/Settlements/";
 
-    private static decimal Number(string text) => decimal.Parse(text, NumberStyles.Number, CultureInfo.CurrentCulture);
+    private static readonly CultureInfo Swedish = new("sv-SE");
+
+    private static decimal Number(string text) => decimal.Parse(WebUtility.HtmlDecode(text), NumberStyles.Number, Swedish);
 
     [Fact]
     public async Task InvoiceHeadersListTheVendorsInvoicesWithTheSumOfTheirAmounts()
@@ -29,7 +32,7 @@ public class SettlementsTests(AppFixture app)
         Assert.All(rows, m => Assert.Equal("65000", m.Groups[2].Value));
         var amounts = Regex.Matches(html, "class=\"amount\">([^<]+)<").Select(m => Number(m.Groups[1].Value)).ToList();
         Assert.Equal(5, amounts.Count);
-        Assert.Equal(amounts.Sum(), Number(Regex.Match(html, "class=\"total\">([^<]+)<").Groups[1].Value));
+        Assert.Equal(amounts.Sum().ToString("N2", Swedish), WebUtility.HtmlDecode(Regex.Match(html, "class=\"total\">([^<]+)<").Groups[1].Value));
     }
 
     [Fact]
@@ -40,7 +43,7 @@ public class SettlementsTests(AppFixture app)
         var freight = Regex.Matches(html, @">4410</td>.*?</tr>", RegexOptions.Singleline);
         Assert.Single(freight);
         Assert.Contains("Fraktkostnad per pall", freight[0].Value);
-        Assert.Contains($">{-185m:0.##} ST<", freight[0].Value);
+        Assert.Contains($">{(-185m).ToString("0.##", Swedish)} ST<", freight[0].Value);
     }
 
     [Fact]

@@ -171,6 +171,8 @@ public static class BaseStartup
                 startupConfigure.ApplySwaggerUiOptions(options);
             }
         });
+        // The platform serves every request in Swedish: dates, day names and amounts as sv-SE.
+        app.UseRequestLocalization("sv-SE");
         app.UseRouting();
         app.UseAuthentication();
         app.UseAuthorization();
