@@ -1,3 +1,5 @@
+using System.Text.RegularExpressions;
+
 namespace PelveTix.VendorExtraNet.Tests.Reports;
 
 /// <summary>
@@ -23,7 +25,8 @@ public class ProfileTests(AppFixture app)
     {
         var client = await app.SignedIn("vgvendor");
 
-        var page = await client.GetStringAsync("/VendorExtraNet/VendorExtraNetMenuPlugin/VendorPersonalize");
+        var home = await client.GetStringAsync("/VendorExtraNet/Home/Index");
+        var page = await client.GetStringAsync(Regex.Match(home, "<a href=\"([^\"]+)\">Byt leverantör</a>").Groups[1].Value);
         await client.GetAsync("/VendorExtraNet/VendorExtraNetMenuPlugin/VendorPersonalizeSelect?returnUrl=/&vendorId=65000&newVendorId=70000");
         var profile = await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile");
 
