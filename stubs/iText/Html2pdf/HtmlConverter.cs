@@ -35,7 +35,8 @@ namespace iText.Html2pdf
 
         private sealed class BlockCollector
         {
-            private static readonly Regex Whitespace = new Regex(@"\s+", RegexOptions.Compiled);
+            // HTML collapses ASCII white space only; a no-break space (sv-SE's digit grouping) keeps its words together.
+            private static readonly Regex Whitespace = new Regex(@"[ \t\n\f\r]+", RegexOptions.Compiled);
 
             private static readonly HashSet<string> SkippedElements = new HashSet<string>
             {
@@ -70,7 +71,8 @@ namespace iText.Html2pdf
                 {
                     if (child.NodeType == HtmlNodeType.Text)
                     {
-                        _text.Append(Whitespace.Replace(HtmlEntity.DeEntitize(child.InnerText), " "));
+                        // WinAnsi (see FontPrograms) has no minus sign U+2212 (sv-SE's negative sign): a hyphen-minus stands for it.
+                        _text.Append(Whitespace.Replace(HtmlEntity.DeEntitize(child.InnerText), " ").Replace('\u2212', '-'));
                     }
                     else if (child.NodeType == HtmlNodeType.Element)
                     {

@@ -92,6 +92,8 @@ public class SettlementsTests(AppFixture app)
 
         Assert.StartsWith("%PDF", pdf);
         Assert.Contains("Avräkning 1000", pdf);
+        Assert.Contains("(-185 LD)", pdf);
+        Assert.Contains("(9\u00A0480,00)", pdf);
         Assert.Contains("Exempelhandeln Norden", pdf);
     }
 
