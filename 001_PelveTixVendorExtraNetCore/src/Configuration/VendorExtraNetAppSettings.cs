@@ -80,7 +80,7 @@ namespace PelveTix.VendorExtraNet.Core.Configuration
                 IConfigurationSection section = null;
 
                 // Any exception from the lookup or the binding is replaced by one carrying a fixed
-                // message about the missing section.
+                // message about the missing section, with the original as its inner exception.
                 try
                 {
                     section = SettingsHelper.GetConfigurationSection("VendorExtraNetAppSettings");
@@ -93,7 +93,7 @@ namespace PelveTix.VendorExtraNet.Core.Configuration
                 catch (System.Exception e)
                 {
                     // Catch failed Get and implement our own custom exception, that's clearer on what's going on
-                    throw new System.Exception("VendorExtraNetAppSettings is missing!");
+                    throw new System.Exception("VendorExtraNetAppSettings is missing!", e);
                 }
             }
 

@@ -2,8 +2,8 @@
  * Entity Framework Core context for the message tables, exposed to callers through
  * IVendorExtraNetStorage. Through the interface each table is only an IQueryable. Add, delete,
  * attach and save come through explicit implementations that forward to the DbContext, so
- * interface callers cannot reach the DbSet directly. BeginTransaction and the cancellable
- * BeginTransactionAsync return an InMemoryContextTransaction for the in-memory provider instead of
+ * interface callers cannot reach the DbSet directly. BeginTransaction and both BeginTransactionAsync
+ * overloads return an InMemoryContextTransaction for the in-memory provider instead of
  * a database transaction.
  */
 using System;
@@ -57,7 +57,7 @@ namespace PelveTix.VendorExtraNet.Core.Data
 
         public Task<IDbContextTransaction> BeginTransactionAsync()
         {
-            return this.Database.BeginTransactionAsync();
+            return BeginTransactionAsync(CancellationToken.None);
         }
 
         /// <summary>

@@ -1,6 +1,10 @@
 using System.Net;
 using System.Text.RegularExpressions;
+using Microsoft.Extensions.DependencyInjection;
+using PelveTix.VendorExtraNet.Core.Data;
 using PelveTix.VendorExtraNet.Core.Definitions;
+using PelveTix.VendorExtraNet.Core.Models.Message;
+using PelveTix.VendorExtraNet.Core.Services.Message;
 
 namespace PelveTix.VendorExtraNet.Tests.Message;
 
@@ -82,6 +86,8 @@ public class MessageTests
         Assert.Contains("\"topic\":\"Medlemsbrev 2021\"", list); // demo data of the tenant
         Assert.DoesNotContain("Tas bort snart", await Text(flowerAdmin.GetAsync("/VendorExtraNet/Message/MessageListItems")));
 
+        Assert.Contains("Could not find message", await Text(flowerAdmin.PostForm("/VendorExtraNet/Message/Delete", ("id", id))));
+        Assert.Contains("Tas bort snart", await Text(admin.GetAsync("/VendorExtraNet/Message/MessageListItems")));
         Assert.Contains("\"isValid\":true", await Text(admin.PostForm("/VendorExtraNet/Message/Delete", ("id", id))));
         Assert.DoesNotContain("Tas bort snart", await Text(admin.GetAsync("/VendorExtraNet/Message/MessageListItems")));
     }
@@ -99,7 +105,32 @@ public class MessageTests
         await admin.PostForm("/VendorExtraNet/Message/SaveEditSelection", ("Id", id), ("Name", "Odlarna 2"), ("Description", "Alla"));
         Assert.Contains("\"userIds\":[]", await Text(admin.PostForm("/VendorExtraNet/Message/GetSelectionValues", ("selectionId", id))));
         Assert.Contains("value=\"Odlarna 2\"", await Text(admin.GetAsync("/VendorExtraNet/Message/EditSelection/" + id)));
+        var flowerAdmin = await _app.SignedIn("vesuperadmin");
+        await flowerAdmin.PostForm("/Account/ChoosedTenantSignedIn", ("tenantId", "FGTEST_PelveTix_Tenant_FlowerGrower"));
+        Assert.Contains("Could not find selection", await Text(flowerAdmin.PostForm("/VendorExtraNet/Message/DeleteSelection", ("id", id))));
+        Assert.Contains("Odlarna 2", await Text(admin.GetAsync("/VendorExtraNet/Message/MessageSelectionListItems")));
         await admin.PostForm("/VendorExtraNet/Message/DeleteSelection", ("id", id));
         Assert.DoesNotContain("Odlarna", await Text(admin.GetAsync("/VendorExtraNet/Message/MessageSelectionListItems")));
+    }
+
+    [Fact]
+    public async Task UpdatedMessageKeepsItsCreationTimeAndLinksItsNewRecipient()
+    {
+        var id = int.Parse((await Send("Andras snart", "SeeMessage")).Id);
+        using (var scope = _app.Services.CreateScope())
+        {
+            var created = scope.ServiceProvider.GetRequiredService<IVendorExtraNetStorage>().MessageItems.Single(x => x.Id == id).CreatedUtc;
+            await Task.Delay(20);
+            var response = scope.ServiceProvider.GetRequiredService<MessageService>().Update(new UpdateMessageModel
+            {
+                Id = id, Topic = "Andrad", Message = "Ny text", Sender = "Kontoret",
+                MessageUserIds = { VendorExtraNetAuthInMemoryTestData.UserId_VegetableAppleGrowerUser }
+            }, "VGTEST_PelveTix_Tenant_VegetableGrower");
+            Assert.True(response.IsValid);
+            Assert.Equal(created, scope.ServiceProvider.GetRequiredService<IVendorExtraNetStorage>().MessageItems.Single(x => x.Id == id).CreatedUtc);
+        }
+
+        var apple = await _app.SignedIn("vgapplevendor");
+        Assert.Contains("Andrad", await Text(apple.GetAsync("/VendorExtraNet/Message/GetMessagesForInbox/0")));
     }
 }

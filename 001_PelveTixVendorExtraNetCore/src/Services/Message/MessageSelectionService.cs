@@ -118,9 +118,9 @@ namespace PelveTix.VendorExtraNet.Core.Services.Message
             return result;
         }
 
-        public ServerResponse Delete(int id)
+        public ServerResponse Delete(int id, string tenantId)
         {
-            var selection = _storage.MessageSelections.FirstOrDefault(x => x.Id == id);
+            var selection = _storage.MessageSelections.FirstOrDefault(x => x.Id == id && x.TenantId == tenantId);
             if(selection != null)
             {
                 foreach (var item in selection.Users)

@@ -145,7 +145,7 @@ namespace PelveTix.VendorExtraNet.Core.Services.Message
                 return result;
             }
 
-            var item = _storage.MessageItems.FirstOrDefault(x => x.Id == model.Id);
+            var item = _storage.MessageItems.FirstOrDefault(x => x.Id == model.Id && x.TenantId == tenantId);
             if (item != null)
             {
 
@@ -153,7 +153,6 @@ namespace PelveTix.VendorExtraNet.Core.Services.Message
                 item.MessageLevel = model.MessageLevel;
                 item.CreatedBySystem = model.CreatedBySystem;
                 item.Topic = model.Topic;
-                item.CreatedUtc = _dateTimeProvider.Now();
                 item.Message = model.Message;
                 item.MessageType = model.MessageType;
                 item.ModifiedUtc = _dateTimeProvider.Now();
@@ -165,12 +164,12 @@ namespace PelveTix.VendorExtraNet.Core.Services.Message
                     _storage.Add(new MessageUser(tenantId)
                     {
                         UserId = userId,
+                        MessageItemId = item.Id,
                         CreatedUtc = _dateTimeProvider.Now(),
                         ModifiedUtc = _dateTimeProvider.Now()
                     });
                 }
 
-                _storage.Add(item);
                 _storage.SaveChanges();
                 return result;
 
@@ -183,9 +182,9 @@ namespace PelveTix.VendorExtraNet.Core.Services.Message
         /// Soft delete sets DeletedUtc on the message and on each of its recipient rows. Nothing is
         /// removed, so the rows remain for later anonymizing.
         /// </summary>
-        public ServerResponse Delete(int groupId)
+        public ServerResponse Delete(int groupId, string tenantId)
         {
-            var dbItem = _storage.MessageItems.FirstOrDefault(x => x.Id == groupId);
+            var dbItem = _storage.MessageItems.FirstOrDefault(x => x.Id == groupId && x.TenantId == tenantId);
             if (dbItem != null)
             {
                 foreach (var item in dbItem.MessageUsers)

@@ -133,7 +133,7 @@ public class VendorExtraNetTenantMigrationService : ITenantMigrationService, ICo
         {
             Name = "Country",
             Description = "Countries",
-            Count = tenantData.Countries.Count()
+            Count = tenantData?.Countries.Count() ?? 0
         }
         );
 
@@ -141,7 +141,7 @@ public class VendorExtraNetTenantMigrationService : ITenantMigrationService, ICo
         {
             Name = "VendorInfo",
             Description = "VendorInfos",
-            Count = tenantData.VendorInfos.Count()
+            Count = tenantData?.VendorInfos.Count() ?? 0
         }
         );
 

@@ -154,7 +154,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers.Messag
         [HttpPost]
         public ActionResult Delete(int id)
         {
-            var response = _messageWebAppService.Delete(id);
+            var response = _messageWebAppService.Delete(id, HttpContext.GetActiveTenantIdCookie());
             return Json(response);
         }
 
@@ -271,7 +271,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers.Messag
         [HttpPost]
         public ActionResult DeleteSelection(int id)
         {
-            var response = _messageWebAppService.DeleteSelection(id);
+            var response = _messageWebAppService.DeleteSelection(id, HttpContext.GetActiveTenantIdCookie());
             return Json(response);
         }
 

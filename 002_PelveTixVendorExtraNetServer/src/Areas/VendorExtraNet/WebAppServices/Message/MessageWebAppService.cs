@@ -286,17 +286,17 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices.Mes
             return model;
         }
         
-        public ServerResponse Delete(int groupId)
+        public ServerResponse Delete(int groupId, string tenantId)
         {
-            return _messageService.Delete(groupId);
+            return _messageService.Delete(groupId, tenantId);
         }
         
         /// <summary>
         /// Deletar Meddelandeurval
         /// </summary>
-        public ServerResponse DeleteSelection(int id)
+        public ServerResponse DeleteSelection(int id, string tenantId)
         {
-            return _messageSelectionService.Delete(id);
+            return _messageSelectionService.Delete(id, tenantId);
         }
 
         public ServerResponse<IList<MessageSelectionListItem>> GetMessageSelections(string tenantId)
