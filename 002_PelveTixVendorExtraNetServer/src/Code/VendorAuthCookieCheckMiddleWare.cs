@@ -33,6 +33,7 @@ public class VendorAuthCookieCheckMiddleWare
                         path.Contains("/ChoosedTenantSignedIn")
                         || path.Contains("/AccessDenied") ||
                         path.Contains("/TenantNotActive") ||
+                        path.Contains("/UpdateVendorCookie") ||
                         path.EndsWith(".js") ||
                         path.EndsWith(".css") ||
                         path.EndsWith(".js.map") ||
@@ -49,6 +50,7 @@ public class VendorAuthCookieCheckMiddleWare
                         // Not ok
                         var afterLoginUrl = path;
                         context.Response.Redirect($"/VendorExtraNet/Home/UpdateVendorCookie?ReturnUrl=" + afterLoginUrl);
+                        return;
                     }
                 }
             }

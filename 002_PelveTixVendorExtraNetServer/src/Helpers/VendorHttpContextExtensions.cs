@@ -32,9 +32,6 @@ public static class VendorHttpContextExtensions
                 CurrentVendorInfo currentVendorInfo = JsonConverter.DeserializeObject<CurrentVendorInfo>(authCryptionDecryptResult.DecryptedString!);
                 return currentVendorInfo;
             }
-
-            CurrentVendorInfo currentVendorInfo2 = JsonConverter.DeserializeObject<CurrentVendorInfo>(value);
-            return currentVendorInfo2;
         }
 
         CurrentVendorInfo currentVendorInfo3 = new CurrentVendorInfo();
@@ -76,9 +73,6 @@ public static class VendorHttpContextExtensions
                 SourceVendorInfo sourceVendor = JsonConverter.DeserializeObject<SourceVendorInfo>(authCryptionDecryptResult.DecryptedString!);
                 return sourceVendor;
             }
-
-            SourceVendorInfo sourceVendor2 = JsonConverter.DeserializeObject<SourceVendorInfo>(value);
-            return sourceVendor2;
         }
 
         SourceVendorInfo sourceVendor3 = new SourceVendorInfo();

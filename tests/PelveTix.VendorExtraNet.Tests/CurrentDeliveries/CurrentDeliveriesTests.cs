@@ -98,4 +98,14 @@ public class CurrentDeliveriesTests
         Assert.Contains($"<strong>{pallets}</strong> pallar", widget);
         Assert.Contains($"Statistics?fromDate={Day(0)}&amp;toDate={Day(0)}", widget);
     }
+
+    [Fact]
+    public async Task WidgetNextTwoWeeksHasARowForEachOfTheFourteenDays()
+    {
+        var client = await _app.SignedIn("vgvendor");
+        var widget = await client.GetStringAsync("/VendorExtraNet/CurrentDeliveries/WidgetNextTwoWeeks");
+
+        Assert.Equal(Enumerable.Range(0, 14).Select(Day), Regex.Matches(widget, @"<td>(\d{4}-\d\d-\d\d)</td>").Select(m => m.Groups[1].Value));
+        Assert.Contains($"Statistics?fromDate={Day(0)}&amp;toDate={Day(13)}", widget);
+    }
 }

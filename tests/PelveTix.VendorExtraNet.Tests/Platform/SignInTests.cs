@@ -25,6 +25,25 @@ public class SignInTests
     }
 
     [Fact]
+    public async Task A_vendor_cookie_that_the_program_did_not_encrypt_is_made_again_from_the_claims()
+    {
+        var client = _app.Anonymous();
+        await client.SignIn("vgvendor", "vgvendor");
+        var forged = new HttpRequestMessage(HttpMethod.Get, "/VendorExtraNet/Profile/VendorProfile");
+        forged.Headers.Add("Cookie", "VendorExtraNet_CurrentVendorInfo=" + Uri.EscapeDataString("{\"VendorId\":\"70000\",\"IsValid\":true}"));
+
+        var response = await client.SendAsync(forged);
+        var offSite = await client.GetAsync("/VendorExtraNet/Home/UpdateVendorCookie?ReturnUrl=https://example.com/");
+        var noReturnUrl = await client.GetAsync("/VendorExtraNet/Home/UpdateVendorCookie");
+
+        Assert.Equal("/VendorExtraNet/Home/UpdateVendorCookie?ReturnUrl=/VendorExtraNet/Profile/VendorProfile", response.Headers.Location?.OriginalString);
+        Assert.Empty(await response.Content.ReadAsStringAsync());
+        Assert.Equal("/", offSite.Headers.Location!.OriginalString);
+        Assert.Equal("/", noReturnUrl.Headers.Location!.OriginalString);
+        Assert.Contains("Grönsaks Test Odlaren", await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile"));
+    }
+
+    [Fact]
     public async Task A_wrong_password_signs_nobody_in()
     {
         var client = _app.Anonymous(followRedirects: true);

@@ -47,6 +47,17 @@ public class SettlementsTests(AppFixture app)
     }
 
     [Fact]
+    public async Task CreditDetailsShowTheVendorsDocumentNumberAndAnUnknownInvoiceIsNotFound()
+    {
+        var client = await app.SignedIn("vgvendor");
+        var html = await client.GetStringAsync(Url + "GetCreditInvoiceDetails?documentNo=1000&accountingPresentation=false");
+        var unknown = await client.GetAsync(Url + "GetPurchaseInvoiceDetails?documentNo=9999&accountingPresentation=false");
+
+        Assert.Matches("Fakturanr</td><td[^>]*>65000<", html);
+        Assert.Equal(HttpStatusCode.NotFound, unknown.StatusCode);
+    }
+
+    [Fact]
     public async Task NotAccountableSettlementsListExactlyTheLinesWithoutAUnitPrice()
     {
         var client = await app.SignedIn("vgvendor");

@@ -21,8 +21,8 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code
         {
             using (var memoryStream = new MemoryStream())
             {
-                html = html.Replace("/base", domain + "/base");
-                html = html.Replace("/custom", domain + "/custom");
+                html = html.Replace("\"/base", "\"" + domain + "/base");
+                html = html.Replace("\"/custom", "\"" + domain + "/custom");
 
                 PdfWriter writer = new PdfWriter(memoryStream);
                 ConverterProperties converterProperties = new ConverterProperties();

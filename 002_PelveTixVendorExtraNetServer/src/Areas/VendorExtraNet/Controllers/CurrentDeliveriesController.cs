@@ -106,7 +106,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers
         {
             var fromDate = _dateTimeProvider.Now();
             var vendorId = HttpContext.GetCurrentVendorInfoCookie().VendorId;
-            var toDate = fromDate.AddDays(7);
+            var toDate = fromDate.AddDays(13);
            
             var viewModel = _currentDeliveriesWebAppService.GetWidgetInformationBetweenDates(vendorId, fromDate, toDate);
             

@@ -86,7 +86,12 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers
                 }
             }
 
-            return Redirect(returnUrl);
+            if (Url.IsLocalUrl(returnUrl))
+            {
+                return Redirect(returnUrl);
+            }
+
+            return LocalRedirect("~/");
         }
     }
     #endregion

@@ -49,7 +49,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers
             vendorId = HttpContext.GetCurrentVendorInfoCookie().VendorId;
             Models.ViewModels.PurchaseInvoice.PurchaseInvoiceHeaderModel model = _settlementsWebAppService.GetInvoiceDetails(vendorId, documentNo, accountingPresentation, false, 
                 HttpContext.GetActiveTenantIdCookie()); 
-            return PartialView("_GetInvoiceDetails", model);
+            return model == null ? NotFound() : PartialView("_GetInvoiceDetails", model);
         }
 
         public ActionResult GetCreditInvoiceDetails(string vendorId, string documentNo, bool accountingPresentation)

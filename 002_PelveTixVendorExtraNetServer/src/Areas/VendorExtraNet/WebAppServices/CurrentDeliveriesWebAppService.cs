@@ -271,9 +271,9 @@ public class CurrentDeliveriesWebAppService
             .OrderBy(x => x.Key)
             .ToList();
 
-        for (var i = 0; i < 7; i++)
+        for (var i = 0; i <= (end.Date - start.Date).Days; i++)
         {
-            var item = groupedByDate.FirstOrDefault(x => x.Key == DateTime.Now.AddDays(i).Date);
+            var item = groupedByDate.FirstOrDefault(x => x.Key == start.AddDays(i).Date);
             if (item != null)
             {
                 itemsDict.Add(i, item.ToList());

@@ -40,6 +40,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
                 PostingDate = x.PostingDate,
                 PostingDateStr = x.PostingDate.ToString("yyyy-MM-dd"),
                 YourReference = x.YourReference ?? string.Empty,
+                VendorCrMemoNo = x.VendorInvoiceId ?? string.Empty,
                 Amount = x.Amount,
                 AmountIncVAT = x.AmountWithVAT
             }).ToList();

@@ -40,6 +40,7 @@ public class SettlementsWebAppService
 			.FirstOrDefault(x => x.No == documentNo);
 
 		_logger.LogDebug(JsonConvert.SerializeObject(model));
+		if (model == null) return null;
 
 		SetVendorInfo(vendorId, ref model);
 
@@ -183,8 +184,8 @@ public class SettlementsWebAppService
 						var freightDescription = invoiceLine.No;
 
 						var isReturn = invoiceLine.Description.ToLower().Contains("fraktkostnad retur") ||
-									invoiceLine.Description.ToLower().Contains("driftmedelstillägg retur") ||
-									invoiceLine.Description.ToLower().Contains("retur driftmedelstillägg");
+									invoiceLine.Description.ToLower().Contains("drivmedelstillägg retur") ||
+									invoiceLine.Description.ToLower().Contains("retur drivmedelstillägg");
 
 						if (isReturn)
 						{
@@ -357,8 +358,8 @@ public class SettlementsWebAppService
 					var description = invoiceLine.No;
 
 					var isReturn = invoiceLine.Description.ToLower().Contains("fraktkostnad retur") ||
-								invoiceLine.Description.ToLower().Contains("driftmedelstillägg retur") ||
-								invoiceLine.Description.ToLower().Contains("retur driftmedelstillägg");
+								invoiceLine.Description.ToLower().Contains("drivmedelstillägg retur") ||
+								invoiceLine.Description.ToLower().Contains("retur drivmedelstillägg");
 
 					if (isReturn)
 					{
@@ -404,6 +405,7 @@ public class SettlementsWebAppService
 			invoiceLines = invoiceLines.OrderBy(x => x.ExpectedReceiptDate).ToList();
 
 			invoiceLines.AddRange(rBackLines);
+			invoiceLines.AddRange(packingLines.Values);
 
 			foreach (var invoiceLine in freightLines)
 			{
@@ -462,8 +464,8 @@ public class SettlementsWebAppService
 					var freightDescription = invoiceLine.No;
 
 					var isReturn = invoiceLine.Description.ToLower().Contains("fraktkostnad retur") ||
-								invoiceLine.Description.ToLower().Contains("driftmedelstillägg retur") ||
-								invoiceLine.Description.ToLower().Contains("retur driftmedelstillägg");
+								invoiceLine.Description.ToLower().Contains("drivmedelstillägg retur") ||
+								invoiceLine.Description.ToLower().Contains("retur drivmedelstillägg");
 
 					if (isReturn)
 					{
@@ -645,6 +647,7 @@ public class SettlementsWebAppService
 		catch (Exception exc)
 		{
 			_logger.LogWarning(exc, logSuffix);
+			throw;
 		}
 
 		var count = 0;

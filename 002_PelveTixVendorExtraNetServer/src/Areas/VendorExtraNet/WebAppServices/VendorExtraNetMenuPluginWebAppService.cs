@@ -38,6 +38,7 @@ public class VendorExtraNetMenuPluginWebAppService
         var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
 
         List<VendorToVendorConnectionErpModel>? connections = erpUserServiceParams.ErpService.GetVendorToVendorConnections(erpUserServiceParams.ActiveTenantId, sourceVendorId);
+        connections ??= [];
         var vendorConnections = connections.Select(x => new VendorConnectionItem() { Name = x.VendorName, Id = x.VendorId }).ToList();
 
         var activeTenantId = erpUserServiceParams.ActiveTenantId;
@@ -81,6 +82,7 @@ public class VendorExtraNetMenuPluginWebAppService
         var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
 
         List<VendorToVendorConnectionErpModel>? connections = erpUserServiceParams.ErpService.GetVendorToVendorConnections(erpUserServiceParams.ActiveTenantId, sourceVendorId);
+        connections ??= [];
         var vendors = connections.Select(x => new VendorConnectionItem() { Name = x.VendorName, Id = x.VendorId }).ToList();
 
         _logger.LogDebug("ValidateVendorPersonalize2 vendors found: " + string.Join(", ", vendors));

@@ -271,7 +271,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.Message
             while (i < maxCount)
             {
                 var rnd = new Random(i);
-                var r = rnd.Next(0, Users.Count - 1);
+                var r = rnd.Next(0, Users.Count);
 
                 var randomUser = Users[r];
                 lst.Add(new ViewUsersInGroupViewModel.ListItem { FullName = randomUser.DisplayName, UserId = randomUser.UserId });

@@ -52,7 +52,7 @@ public class N2RichTextUrlFixer
 
             if (newUrl != url)
             {
-                richTextContent = richTextContent.Replace(url, newUrl);
+                richTextContent = richTextContent.Replace($"\"{url}\"", $"\"{newUrl}\"");
             }
         }
 
@@ -73,6 +73,11 @@ public class N2RichTextUrlFixer
 
         // "/about/news/?n2page=3417" => "3417"
         string nodeIdPrefix = "?n2page=";
+        if (!url.Contains(nodeIdPrefix))
+        {
+            return url;
+        }
+
         int nodeIdStart = url.IndexOf(nodeIdPrefix) + nodeIdPrefix.Length;
         string nodeId = url.Substring(nodeIdStart, url.Length - nodeIdStart);
 

@@ -32,7 +32,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.Pdf
             string btnSize = "",
             params IPdfModifier[] modifiers)
         {
-            var url = context.Request.Path + context.Request.QueryString + "&export=1";
+            var url = context.Request.Path + context.Request.QueryString + (context.Request.QueryString.HasValue ? "&" : "?") + "export=1";
 
             var modifierString = "";
 
@@ -160,22 +160,22 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.Pdf
 
         public static string ToStringWithTwoDecimals(this decimal value)
         {
-            return value <= 0 ? "0" : $"{value:.00}".Replace(",", ".");
+            return value <= 0 ? "0" : $"{value:0.00}".Replace(",", ".");
         }
 
         public static string ToStringWithTwoDecimals(this int value)
         {
-            return value <= 0 ? "0" : $"{value:.00}".Replace(",", ".");
+            return value <= 0 ? "0" : $"{value:0.00}".Replace(",", ".");
         }
 
         public static string ToStringWithThreeDecimals(this decimal value)
         {
-            return value <= 0 ? "0" : $"{value:.000}".Replace(",", ".");
+            return value <= 0 ? "0" : $"{value:0.000}".Replace(",", ".");
         }
 
         public static string ToStringWithThreeDecimals(this int value)
         {
-            return value <= 0 ? "0" : $"{value:.000}".Replace(",", ".");
+            return value <= 0 ? "0" : $"{value:0.000}".Replace(",", ".");
         }
     }
 }

@@ -20,5 +20,6 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.
         public string PayToVendorNo { get; set; }
         public DateTime PostingDate { get; set; }
         public string PostingDateStr { get; set; }
+        public string VendorCrMemoNo { get; set; }
     }
 }

@@ -346,7 +346,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.
                     PayToVendorNo = x.PayToVendorNo,
                     PostingDate = x.PostingDate,
                     PostingDateStr = x.PostingDateStr,
-                    VendorInvoiceNo = x.PayToVendorNo,
+                    VendorInvoiceNo = x.VendorCrMemoNo,
                     IsCreditInvoice = true
                 };
             }
