@@ -132,8 +132,8 @@ namespace PelveTix.VendorExtraNet.Core.Services.Message
 
         }
         /// <summary>
-        /// Validation runs first. Then every editable field of an existing message is overwritten,
-        /// and a missing id returns an error instead.
+        /// Validation runs first. Then every editable field of an existing message of the tenant is
+        /// overwritten, and an id missing from the tenant returns an error instead.
         /// </summary>
         public ServerResponse Update(UpdateMessageModel model, string tenantId)
         {
