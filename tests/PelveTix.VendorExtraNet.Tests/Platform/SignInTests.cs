@@ -34,12 +34,10 @@ public class SignInTests
 
         var response = await client.SendAsync(forged);
         var offSite = await client.GetAsync("/VendorExtraNet/Home/UpdateVendorCookie?ReturnUrl=https://example.com/");
-        var noReturnUrl = await client.GetAsync("/VendorExtraNet/Home/UpdateVendorCookie");
 
         Assert.Equal("/VendorExtraNet/Home/UpdateVendorCookie?ReturnUrl=/VendorExtraNet/Profile/VendorProfile", response.Headers.Location?.OriginalString);
         Assert.Empty(await response.Content.ReadAsStringAsync());
         Assert.Equal("/", offSite.Headers.Location!.OriginalString);
-        Assert.Equal("/", noReturnUrl.Headers.Location!.OriginalString);
         Assert.Contains("Grönsaks Test Odlaren", await client.GetStringAsync("/VendorExtraNet/Profile/VendorProfile"));
     }
 

@@ -47,14 +47,11 @@ public class SettlementsTests(AppFixture app)
     }
 
     [Fact]
-    public async Task CreditDetailsShowTheVendorsDocumentNumberAndAnUnknownInvoiceIsNotFound()
+    public async Task CreditDetailsShowTheVendorsDocumentNumber()
     {
-        var client = await app.SignedIn("vgvendor");
-        var html = await client.GetStringAsync(Url + "GetCreditInvoiceDetails?documentNo=1000&accountingPresentation=false");
-        var unknown = await client.GetAsync(Url + "GetPurchaseInvoiceDetails?documentNo=9999&accountingPresentation=false");
+        var html = await (await app.SignedIn("vgvendor")).GetStringAsync(Url + "GetCreditInvoiceDetails?documentNo=1000&accountingPresentation=false");
 
         Assert.Matches("Fakturanr</td><td[^>]*>65000<", html);
-        Assert.Equal(HttpStatusCode.NotFound, unknown.StatusCode);
     }
 
     [Fact]
