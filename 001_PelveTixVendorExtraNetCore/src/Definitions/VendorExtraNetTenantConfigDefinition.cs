@@ -23,8 +23,8 @@ namespace PelveTix.VendorExtraNet.Core.Definitions
         /// Static initializers run once, on first use of the class; the tenant lookup is called
         /// twice, once for each value.
         /// </summary>
-        public static string TenantId = TenantDefinitions.GetFenteViaTenant().TenantId;
-        public static string TenantName = TenantDefinitions.GetFenteViaTenant().Name;
+        public static string TenantId = TenantDefinitions.GetTenant().TenantId;
+        public static string TenantName = TenantDefinitions.GetTenant().Name;
         const string TenantIdPrefix = "SG";
 
         public string GetModuleName()

@@ -1,6 +1,6 @@
 /*
  * Holds fixed ids for one tenant: ten custom field ids numbered 0001 to 0010, five JWT claim type
- * names, and the tenant id and name. GetFenteViaTenant wraps the two tenant constants in a new
+ * names, and the tenant id and name. GetTenant wraps the two tenant constants in a new
  * TenantConfig with nothing else set.
  */
 using PelveTix.Auth.Contract.ConfigEntities;
@@ -59,7 +59,7 @@ namespace PelveTix.VendorExtraNet.Core.Definitions.TenantVendor
             public const string TenantSGId = "SG_PelveTix_Tenant_QualaTec";
             public const string TenantSGName = "SydGrönt";
 
-            public static TenantConfig GetFenteViaTenant()
+            public static TenantConfig GetTenant()
             {
                 return new TenantConfig
                 {
