@@ -5,7 +5,6 @@ using PelveTix.Shared.Core.Helpers.DateTimeProvider;
 using PelveTix.VendorExtraNet.Core.Definitions;
 using PelveTix.VendorExtraNet.Core.Erp.Models;
 using PelveTix.VendorExtraNet.Core.Erp.Types;
-using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ErpModels;
 using PelveTix.VendorExtraNet.Core.Definitions.TenantVendor.Types;
 
 namespace PelveTix.VendorExtraNet.Core.Erp

@@ -1,6 +1,5 @@
 using PelveTix.VendorExtraNet.Core.Erp.Models;
 using PelveTix.VendorExtraNet.Core.Erp.Types;
-using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ErpModels;
 
 namespace PelveTix.VendorExtraNet.Core.Erp;
 

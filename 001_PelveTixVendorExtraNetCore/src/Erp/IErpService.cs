@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using PelveTix.VendorExtraNet.Core.Erp.Models;
 using PelveTix.VendorExtraNet.Core.Erp.Types;
-using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ErpModels;
 
 namespace PelveTix.VendorExtraNet.Core.Erp
 {

@@ -7,7 +7,6 @@ using PelveTix.VendorExtraNet.Core.Data.TestableData;
 using PelveTix.VendorExtraNet.Core.Definitions.TenantVendor.Types;
 using PelveTix.VendorExtraNet.Core.Erp.Models;
 using PelveTix.VendorExtraNet.Core.Erp.Types;
-using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ErpModels;
 
 namespace PelveTix.VendorExtraNet.Core.Erp;
 

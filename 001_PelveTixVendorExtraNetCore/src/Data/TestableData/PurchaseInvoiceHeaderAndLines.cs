@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using PelveTix.VendorExtraNet.Core.Erp.Models;
-using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ErpModels;
 
 namespace PelveTix.VendorExtraNet.Core.Data.TestableData
 {

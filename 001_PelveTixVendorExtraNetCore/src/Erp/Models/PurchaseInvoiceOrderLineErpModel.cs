@@ -1,7 +1,7 @@
 using System;
 using PelveTix.VendorExtraNet.Core.Erp.Types;
 
-namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ErpModels;
+namespace PelveTix.VendorExtraNet.Core.Erp.Models;
 
 public class PurchaseInvoiceOrderLineErpModel
 {
