@@ -75,7 +75,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
             var result = new VendorInfo
             {
                 Vendor = vendor,
-                PricesPerDayAndCulture = CreateVegetablePricePerDayAndCultures(vendor.Id),
+                PricesPerDayAndCulture = CreateFlowerPricePerDayAndCultures(vendor.Id),
             };
             TestableDataHelper.AddErpData(_dateTimeProvider, result);
 
@@ -94,7 +94,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
         /// Generates the purchase lines for the flower articles BL13 and BL14, at 12.4 and 2 per
         /// unit, each with zero to four lines per day over 365 days.
         /// </summary>
-        public List<PricePerDayAndCultureErpModel> CreateVegetablePricePerDayAndCultures(string vendorId)
+        public List<PricePerDayAndCultureErpModel> CreateFlowerPricePerDayAndCultures(string vendorId)
         {
             var articles = new List<PricePerDaySimpleTestModel>()
             {

@@ -182,9 +182,9 @@ namespace PelveTix.VendorExtraNet.Core.Services.Message
         /// Soft delete sets DeletedUtc on the message and on each of its recipient rows. Nothing is
         /// removed, so the rows remain for later anonymizing.
         /// </summary>
-        public ServerResponse Delete(int groupId, string tenantId)
+        public ServerResponse Delete(int id, string tenantId)
         {
-            var dbItem = _storage.MessageItems.FirstOrDefault(x => x.Id == groupId && x.TenantId == tenantId);
+            var dbItem = _storage.MessageItems.FirstOrDefault(x => x.Id == id && x.TenantId == tenantId);
             if (dbItem != null)
             {
                 foreach (var item in dbItem.MessageUsers)

@@ -12,7 +12,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData.Entities
         {
         }
 
-        public static PricePerDayAndCultureErpModel TesPricePerDayAndCulturTemplate = new PricePerDayAndCultureErpModel()
+        public static PricePerDayAndCultureErpModel TestPricePerDayAndCultureTemplate = new PricePerDayAndCultureErpModel()
         {
             ArticleId = "TO13",
             CultureId = "TO",

@@ -286,9 +286,9 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices.Mes
             return model;
         }
         
-        public ServerResponse Delete(int groupId, string tenantId)
+        public ServerResponse Delete(int id, string tenantId)
         {
-            return _messageService.Delete(groupId, tenantId);
+            return _messageService.Delete(id, tenantId);
         }
         
         /// <summary>
