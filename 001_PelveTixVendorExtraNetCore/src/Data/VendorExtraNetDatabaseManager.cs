@@ -46,8 +46,7 @@ namespace PelveTix.VendorExtraNet.Core.Data
             // InMemoryContextTransaction instead.
             if (IsInMemory)
             {
-                IDbContextTransaction m = new InMemoryContextTransaction();
-                return m;
+                return new InMemoryContextTransaction();
             }
             else
             { 

@@ -435,7 +435,7 @@ namespace PelveTix.VendorExtraNet.Core.Erp
                 Amount = lineAmount,
                 AmountIncludingVAT = amountIncludingVAT,
                 ExpectedReceiptDate = _dateTimeProvider.Now(),
-                VATInPercentage = (decimal)vat,
+                VATInPercentage = vat,
                 GenProdPostingGroup = "32",
                 CultureItemId = "TO",
                 Type = (int)ItemType.Item,

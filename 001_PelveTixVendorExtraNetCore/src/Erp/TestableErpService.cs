@@ -77,8 +77,7 @@ public class TestableErpService : IErpService
 
     public CountryErpModel GetCountry(string tenantId, string countryCode)
     {
-        var result = CountryData(tenantId, countryCode);
-        return result;
+        return CountryData(tenantId, countryCode);
     }
 
     /// <summary>
@@ -90,8 +89,7 @@ public class TestableErpService : IErpService
     public List<PricePerDayAndCultureErpModel> GetPricesPerDayAndCulture(string tenantId, string vendorId, DateTime fromDate, DateTime toDate, string cultureCode, string subCultureCode)
     {
         var info = VendorData(tenantId, vendorId);
-        var result = info.PricesPerDayAndCulture.Where(x => InRange(x.ExpectedReceiptDate, fromDate, toDate) && Matches(x.CultureId, cultureCode) && Matches(x.ArticleId, subCultureCode)).ToList();
-        return result; 
+        return info.PricesPerDayAndCulture.Where(x => InRange(x.ExpectedReceiptDate, fromDate, toDate) && Matches(x.CultureId, cultureCode) && Matches(x.ArticleId, subCultureCode)).ToList();
     }
 
 
@@ -103,8 +101,7 @@ public class TestableErpService : IErpService
     public List<ReturnShipmentsErpModel> GetReturnShipmentsByVendorAndDates(string tenantId, string vendorId, DateTime fromDate, DateTime toDate, string cultureCode)
     {
         var info = VendorData(tenantId, vendorId);
-        var result = info.ReturnShipments.Where(x => InRange(x.RequestedDeliveryDate, fromDate, toDate) && (string.IsNullOrEmpty(cultureCode) || x.No.StartsWith(cultureCode))).ToList();
-        return result;
+        return info.ReturnShipments.Where(x => InRange(x.RequestedDeliveryDate, fromDate, toDate) && (string.IsNullOrEmpty(cultureCode) || x.No.StartsWith(cultureCode))).ToList();
     }
 
     /// <summary>
@@ -375,8 +372,7 @@ public class TestableErpService : IErpService
 
     private TenantData TenantData(string tenantId)
     {
-        var result = _testableInMemoryStorage.Get(tenantId);
-        return result;
+        return _testableInMemoryStorage.Get(tenantId);
     }
     /// <summary>
     /// This never returns null. An unknown tenant or vendor yields a fresh VendorInfo, so callers

@@ -110,9 +110,7 @@ public class VendorExtraNetTenantMigrationService : ITenantMigrationService, ICo
 
     public void Exterminate(string tenantId)
     {
-        var entTransaction = ((DbContext)_customStorage).Database;
-
-       _tenantTestableInMemoryStorage.Remove(tenantId);
+        _tenantTestableInMemoryStorage.Remove(tenantId);
 
         foreach (var item in _tenantMigrationServices)
         {
@@ -159,14 +157,12 @@ public class VendorExtraNetTenantMigrationService : ITenantMigrationService, ICo
 
     public string SerializeSpecificationToJson(VendorExtraNetTenantMigrationSpecification specification)
     {
-        var payload = AuthContractJsonConverterFactory.Create().SerializeObject(specification);  
-        return payload;
+        return AuthContractJsonConverterFactory.Create().SerializeObject(specification);
     }
 
     public VendorExtraNetTenantMigrationSpecification DeserializeJsonToSpecification(string jsonData)
     {
-        var specification = AuthContractJsonConverterFactory.Create().DeserializeObject<VendorExtraNetTenantMigrationSpecification>(jsonData);
-        return specification;
+        return AuthContractJsonConverterFactory.Create().DeserializeObject<VendorExtraNetTenantMigrationSpecification>(jsonData);
     }
 
 

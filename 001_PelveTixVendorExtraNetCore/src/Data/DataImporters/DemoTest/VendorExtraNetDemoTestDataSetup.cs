@@ -103,8 +103,6 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.DemoTest
 
             var testableDataItem = GetTestableData(serviceProvider, tenantId);
 
-            var storage = serviceProvider.GetService<TenantTestableInMemoryStorage>();
-
             if (testableDataItem != null)
             {
                 logger.LogInformation($"Restore data! Trying to inject data with name: {testableDataItem.Name} to tenantid: {tenantId}");
@@ -119,10 +117,6 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.DemoTest
 
         private ITestableData GetTestableData(IServiceProvider serviceProvider, string tenantId)
         {
-            var vendorExtraNetStorage = serviceProvider.GetService<IVendorExtraNetStorage>();
-            var dateTimeProvider = serviceProvider.GetService<IDateTimeProvider>();
-            var testableInMemoryStorage = serviceProvider.GetService<TenantTestableInMemoryStorage>();
-
             var testableDataItems = serviceProvider.GetService<IEnumerable<ITestableData>>();
             var settingEntityService = serviceProvider.GetService<ISettingEntityService>();
             var logger = serviceProvider.GetService<ILoggerFactory>().CreateLogger("VendorExtraNetDemoTestableDataSetup");

@@ -126,8 +126,6 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.DemoTest
 
         public void RestoreData(IServiceProvider serviceProvider, string tenantId)
         {
-            var vendorExtraNetStorage = serviceProvider.GetService<IVendorExtraNetStorage>();
-
             InjectData(serviceProvider, tenantId);
         }
 

@@ -62,7 +62,6 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.DemoTest
 
         public void InjectData(IServiceProvider serviceProvider, string tenantId)
         {
-            var dbContext = serviceProvider.GetService<IVendorExtraNetStorage>();
             var dateTimeProvider = serviceProvider.GetService<PelveTix.Shared.Core.Helpers.DateTimeProvider.IDateTimeProvider>();
             var tenantTestableInMemoryStorage = serviceProvider.GetService<TenantTestableInMemoryStorage>();
             var testableDataLoaders = serviceProvider.GetService<IEnumerable<ITestableData>>();

@@ -57,7 +57,6 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.DemoTest
 
         public void InjectData(IServiceProvider serviceProvider, string tenantId)
         {
-            var dbContext = serviceProvider.GetService<IVendorExtraNetStorage>();
             // GetService returns null when no IDateTimeProvider is registered, and the Now call
             // then throws. The date goes into the same static field the demo setup writes, so
             // whichever setup runs last wins.
