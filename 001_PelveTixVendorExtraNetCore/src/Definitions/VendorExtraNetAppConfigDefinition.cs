@@ -12,6 +12,7 @@ using PelveTix.Auth.Contract.ConfigEntities.Applications;
 using PelveTix.Auth.Contract.ConfigEntities.CustomFields;
 using PelveTix.Auth.Contract.Definitions;
 using PelveTix.Auth.Contract.Definitions.AppConfigs;
+using PelveTix.VendorExtraNet.Core.Configuration;
 
 namespace PelveTix.VendorExtraNet.Core.Definitions
 {
@@ -33,7 +34,7 @@ namespace PelveTix.VendorExtraNet.Core.Definitions
 
         public double GetSortOrder()
         {
-            return 60;
+            return VendorExtraNetModuleConstants.DefaultSortOrder;
         }
 
         public ApplicationConfig GetApplication()

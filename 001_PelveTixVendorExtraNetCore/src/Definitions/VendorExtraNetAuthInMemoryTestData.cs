@@ -9,6 +9,7 @@ using PelveTix.Auth.Contract.Definitions;
 using PelveTix.Auth.Contract.Helpers;
 using PelveTix.Shared.Core.Models.Auth.InMemory;
 using PelveTix.Shared.Core.Helpers;
+using PelveTix.VendorExtraNet.Core.Configuration;
 using static PelveTix.VendorExtraNet.Core.Definitions.TenantVendor.VegetableGrowerAuthDefinitions;
 
 namespace PelveTix.VendorExtraNet.Core.Definitions
@@ -59,7 +60,7 @@ namespace PelveTix.VendorExtraNet.Core.Definitions
 
         public double GetSortOrder() /*IConfigSortable*/
         {
-            return 60;
+            return VendorExtraNetModuleConstants.DefaultSortOrder;
         }
         public void Init(IAuthInMemoryAppBaseData authInMemoryAppBaseData)
         {

@@ -5,6 +5,7 @@
 using System;
 using System.Reflection;
 using PelveTix.Shared.Core.Data.Demo;
+using PelveTix.VendorExtraNet.Core.Configuration;
 
 namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.Foundation
 {
@@ -22,7 +23,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.DataImporters.Foundation
 
         public double GetSortOrder()
         {
-            return 60;
+            return VendorExtraNetModuleConstants.DefaultSortOrder;
         }
 
         public void InjectData(IServiceProvider serviceProvider, string tenantId)
