@@ -15,8 +15,8 @@ public class Program
 
     public static void Main(string[] args)
     {
-        var build = CreateHostBuilder(args).Build();
-        build.Run();
+        var host = CreateHostBuilder(args).Build();
+        host.Run();
     }
 
     public static IHostBuilder CreateHostBuilder(string[] args)

@@ -45,6 +45,6 @@ public class VendorExtraNetStartupInstruction : IStartupInstruction
         container.StartupConfigure.Add(new StartupVendorExtraNetConfigureInstruction());
 
         container.FoundationDataInjectors.Add(new VendorExtraNetGeneralDataInjector());
-        container.SettingSetups.Add(new VendorExraNetSettingSetup());
+        container.SettingSetups.Add(new VendorExtraNetSettingSetup());
     }
 }

@@ -34,8 +34,7 @@ public static class VendorHttpContextExtensions
             }
         }
 
-        CurrentVendorInfo currentVendorInfo3 = new CurrentVendorInfo();
-        return currentVendorInfo3;
+        return new CurrentVendorInfo();
     }
 
     public static void AddCurrentVendorInfoCookie(this HttpContext context, CurrentVendorInfo currentVendorInfo, CookieOptions? cookieOptions = null, bool encryptValue = false)
@@ -75,8 +74,7 @@ public static class VendorHttpContextExtensions
             }
         }
 
-        SourceVendorInfo sourceVendor3 = new SourceVendorInfo();
-        return sourceVendor3;
+        return new SourceVendorInfo();
     }
 
     public static void AddSourceVendorInfoCookie(this HttpContext context, SourceVendorInfo sourceVendorInfo, CookieOptions? cookieOptions = null, bool encryptValue = false)

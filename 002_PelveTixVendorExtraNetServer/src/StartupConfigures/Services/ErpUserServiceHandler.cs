@@ -41,12 +41,12 @@ public class ErpUserServiceHandler : IErpUserServiceHandler
             var httpContext = _httpContextAccessor.HttpContext;
 
             erpUserServiceParams.ActiveTenantId = httpContext.GetActiveTenantIdCookie();
-            string erpService = httpContext.GetSettingStringValue(VendorExtraNetSettingsDefinition.Erp.ApiServiceMode.Key);
+            string erpServiceName = httpContext.GetSettingStringValue(VendorExtraNetSettingsDefinition.Erp.ApiServiceMode.Key);
             erpUserServiceParams.ApiDomain = httpContext.GetSettingStringValue(VendorExtraNetSettingsDefinition.Erp.ApiDomain.Key);
 
             foreach (IErpService itemErpService in _erpServices)
             {
-                if (string.Compare(itemErpService.Name, erpService) == 0)
+                if (string.Compare(itemErpService.Name, erpServiceName) == 0)
                 {
                     erpUserServiceParams.ErpService = itemErpService;
                     break;

@@ -11,8 +11,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code
 
             if (!string.IsNullOrEmpty(newClaimType))
             {
-                var ofkClaimValue = claimsPrincipal.Claims.FirstOrDefault(x => x.Type == newClaimType)?.Value;
-                return ofkClaimValue;
+                return claimsPrincipal.Claims.FirstOrDefault(x => x.Type == newClaimType)?.Value;
             }
             return string.Empty;
         }

@@ -16,16 +16,16 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers
 
         public IActionResult Widget()
         {
-            var pwVm = _newsWebAppService.GetNewsWidget();
+            var viewModel = _newsWebAppService.GetNewsWidget();
 
-            return PartialView("_Widget", pwVm);
+            return PartialView("_Widget", viewModel);
         }
 
         public IActionResult NewsList(int year)
         {
-            var pwVm = _newsWebAppService.GetNews(year);
+            var news = _newsWebAppService.GetNews(year);
 
-            return PartialView("_NewsList", pwVm);
+            return PartialView("_NewsList", news);
         }
     }
     #endregion

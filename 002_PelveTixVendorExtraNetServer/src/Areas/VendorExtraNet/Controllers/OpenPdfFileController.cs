@@ -28,7 +28,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers
 
                 if (documentType == 4)
                 {
-                    byte[] fileContents = _qualityWebAppService.GetPdfDataByVendorAndFreightNo(vendorId, documentNo);
+                    byte[] fileContents = _qualityWebAppService.GetPdfDataByVendorAndDocumentNo(vendorId, documentNo);
                     if (fileContents != null)
                     {
                         if (string.Equals(download, "true", System.StringComparison.InvariantCultureIgnoreCase))

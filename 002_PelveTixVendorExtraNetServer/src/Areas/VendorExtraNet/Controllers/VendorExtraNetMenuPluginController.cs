@@ -28,9 +28,9 @@ public class VendorExtraNetMenuPluginController : Controller
     /// <returns></returns>
     public IActionResult VendorPersonalize()
     {
-        string loggedInVendorId = HttpContext.GetCurrentVendorInfoCookie().VendorId;
-        string selectedVendorId = HttpContext.GetSourceVendorInfoCookie().VendorId;
-        VendorPersonalizeViewModel2 vendorPersonalizeViewModel2 = _customMenuPluginWebAppService.GetVendorPersonalizeViewModel2(selectedVendorId, loggedInVendorId);
+        string currentVendorId = HttpContext.GetCurrentVendorInfoCookie().VendorId;
+        string sourceVendorId = HttpContext.GetSourceVendorInfoCookie().VendorId;
+        VendorPersonalizeViewModel2 vendorPersonalizeViewModel2 = _customMenuPluginWebAppService.GetVendorPersonalizeViewModel2(sourceVendorId, currentVendorId);
         
         return View(vendorPersonalizeViewModel2);
     }
@@ -45,8 +45,8 @@ public class VendorExtraNetMenuPluginController : Controller
     public IActionResult VendorPersonalizeSelect(string returnUrl, string vendorId, string newVendorId)
     {
         BaseVendorInfo baseVendorInfo = new BaseVendorInfo();
-        var selectedVendorId = HttpContext.GetSourceVendorInfoCookie().VendorId;
-        if (_customMenuPluginWebAppService.ValidateVendorPersonalize2(selectedVendorId, vendorId, newVendorId))
+        var sourceVendorId = HttpContext.GetSourceVendorInfoCookie().VendorId;
+        if (_customMenuPluginWebAppService.ValidateVendorPersonalize2(sourceVendorId, vendorId, newVendorId))
         {
             var cookieOptions = new CookieOptions
             {

@@ -23,8 +23,8 @@ public class CurrentDeliveriesWebAppService
 
     public CurrentDeliveriesViewModel GetCurrentDeliveriesViewModel(string? fromDate = null, string? toDate = null)
     {
-        var s = _erpUserServiceHandler.GetErpUserServiceParams();
-        var dateTimeProvider = s.DateTimeProvider;
+        var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
+        var dateTimeProvider = erpUserServiceParams.DateTimeProvider;
 
         return new CurrentDeliveriesViewModel()
         {
@@ -36,10 +36,10 @@ public class CurrentDeliveriesWebAppService
 
     public List<CurrentDeliveryListItem> GetCurrentDeliveriesByDates(string vendorId, DateTime fromDate, DateTime toDate)
     {
-        var s = _erpUserServiceHandler.GetErpUserServiceParams();
-        var tenantId = s.ActiveTenantId;
-        var items = s.ErpService.GetCurrentDeliveries(tenantId, vendorId, fromDate, toDate, false);
-        var vendor = s.ErpService.GetVendor(tenantId, vendorId);
+        var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
+        var tenantId = erpUserServiceParams.ActiveTenantId;
+        var items = erpUserServiceParams.ErpService.GetCurrentDeliveries(tenantId, vendorId, fromDate, toDate, false);
+        var vendor = erpUserServiceParams.ErpService.GetVendor(tenantId, vendorId);
 
         return items.Select(x => new CurrentDeliveryListItem
         {
@@ -118,10 +118,10 @@ public class CurrentDeliveriesWebAppService
 
     public List<CurrentDeliveryListItem> GetAggregatedCurrentDeliveriesByDates(string vendorId, DateTime fromDate, DateTime toDate)
     {
-        var s = _erpUserServiceHandler.GetErpUserServiceParams();
-        var items = s.ErpService.GetAggregatedCurrentDeliveries(s.ActiveTenantId, vendorId, fromDate, toDate, false);
-        var tenantId = s.ActiveTenantId;
-        var vendor = s.ErpService.GetVendor(tenantId, vendorId);
+        var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
+        var items = erpUserServiceParams.ErpService.GetAggregatedCurrentDeliveries(erpUserServiceParams.ActiveTenantId, vendorId, fromDate, toDate, false);
+        var tenantId = erpUserServiceParams.ActiveTenantId;
+        var vendor = erpUserServiceParams.ErpService.GetVendor(tenantId, vendorId);
 
         var all = items.Select(x => new CurrentDeliveryListItem
         {
@@ -174,17 +174,17 @@ public class CurrentDeliveriesWebAppService
         var resultList = new List<CurrentDeliveryListItem>();
         foreach (var item in all)
         {
-            var itemExists = resultList.FirstOrDefault(x =>
+            var existingItem = resultList.FirstOrDefault(x =>
                 x.No == item.No &&
                 x.RequestedReceiptDate == item.RequestedReceiptDate &&
                 x.PalletType == item.PalletType
             );
 
-            if (itemExists != null)
+            if (existingItem != null)
             {
-                itemExists.AggregatedLines += 1;
-                itemExists.OrderQuantity += item.OrderQuantity;
-                itemExists.Quantity += item.Quantity;
+                existingItem.AggregatedLines += 1;
+                existingItem.OrderQuantity += item.OrderQuantity;
+                existingItem.Quantity += item.Quantity;
             }
             else
             {
@@ -198,10 +198,10 @@ public class CurrentDeliveriesWebAppService
 
     public List<DeliveryStatisticListItem> GetStatisticsCurrentDeliveriesByDates(string vendorId, DateTime fromDate, DateTime toDate, bool hideCrossedOutLines)
     {
-        var s = _erpUserServiceHandler.GetErpUserServiceParams();
-        var items = s.ErpService.GetDeliveryStatistics(s.ActiveTenantId, vendorId, fromDate, toDate, true);
-        var tenantId = s.ActiveTenantId;
-        var vendor = s.ErpService.GetVendor(tenantId, vendorId);
+        var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
+        var items = erpUserServiceParams.ErpService.GetDeliveryStatistics(erpUserServiceParams.ActiveTenantId, vendorId, fromDate, toDate, true);
+        var tenantId = erpUserServiceParams.ActiveTenantId;
+        var vendor = erpUserServiceParams.ErpService.GetVendor(tenantId, vendorId);
 
         var result = items.Select(x => new DeliveryStatisticListItem
         {
@@ -249,10 +249,10 @@ public class CurrentDeliveriesWebAppService
         return string.Join("<br>", items);
     }
 
-    public CurrentDeliveriesSmallWidgetViewModel GetWidgetInformation(string currentVendorId, DateTime now)
+    public CurrentDeliveriesSmallWidgetViewModel GetWidgetInformation(string currentVendorId, DateTime date)
     {
-        var s = _erpUserServiceHandler.GetErpUserServiceParams();
-        var items = s.ErpService.GetDeliveryStatistics(s.ActiveTenantId, currentVendorId, now, now, false);
+        var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
+        var items = erpUserServiceParams.ErpService.GetDeliveryStatistics(erpUserServiceParams.ActiveTenantId, currentVendorId, date, date, false);
 
         return new CurrentDeliveriesSmallWidgetViewModel
         {
@@ -262,8 +262,8 @@ public class CurrentDeliveriesWebAppService
     
     public CurrentDeliveriesMultipleDaysWidgetViewModel GetWidgetInformationBetweenDates(string currentVendorId, DateTime start, DateTime end)
     {
-        var s = _erpUserServiceHandler.GetErpUserServiceParams();
-        var itemsList = s.ErpService.GetDeliveryStatistics(s.ActiveTenantId, currentVendorId, start, end, false).Where(x => x.Status != CurrentDeliveryStatus.Reserved).ToList();
+        var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
+        var itemsList = erpUserServiceParams.ErpService.GetDeliveryStatistics(erpUserServiceParams.ActiveTenantId, currentVendorId, start, end, false).Where(x => x.Status != CurrentDeliveryStatus.Reserved).ToList();
 
         var itemsDict = new Dictionary<int, List<DeliveryStatisticErpModel>>();
 

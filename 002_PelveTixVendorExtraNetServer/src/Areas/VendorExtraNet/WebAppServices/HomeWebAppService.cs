@@ -15,10 +15,10 @@ public class HomeWebAppService
 
     public ContactViewModel GetContactViewModel()
     {
-        var contactInfo = _contactInformationServiceHandler.GetServiceParams().ContactService;
+        var contactService = _contactInformationServiceHandler.GetServiceParams().ContactService;
         var result = new ContactViewModel
         {
-            Categories = contactInfo.GetContactCategories()
+            Categories = contactService.GetContactCategories()
         };
         return result;
     }

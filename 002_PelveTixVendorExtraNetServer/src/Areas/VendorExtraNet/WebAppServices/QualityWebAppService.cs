@@ -50,10 +50,10 @@ public class QualityWebAppService
     public List<PdfDocumentItemModel> GetQualityListByVendorNoAndDate(string vendorId, DateTime date)
     {
         var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
-        var test =
+        var qualityDocuments =
             erpUserServiceParams.ErpService.GetQualityListPdf(erpUserServiceParams.ActiveTenantId, vendorId, date);
 
-        return test.Select(x => new PdfDocumentItemModel
+        return qualityDocuments.Select(x => new PdfDocumentItemModel
         {
             DocumentNo = x.DocumentNo,
             ShipmentDate = x.ShipmentDate,
@@ -63,10 +63,9 @@ public class QualityWebAppService
         }).ToList();
     }
 
-    public byte[] GetPdfDataByVendorAndFreightNo(string vendorId, string documentNo)
+    public byte[] GetPdfDataByVendorAndDocumentNo(string vendorId, string documentNo)
     {
         var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
-        var test = erpUserServiceParams.ErpService.GetQualityPdfBytes(erpUserServiceParams.ActiveTenantId, vendorId, documentNo);
-        return test;
+        return erpUserServiceParams.ErpService.GetQualityPdfBytes(erpUserServiceParams.ActiveTenantId, vendorId, documentNo);
     }
 }

@@ -19,10 +19,10 @@ public class ReturnShipmentsWebAppService
         var dateTimeProvider = erpUserServiceParams.DateTimeProvider;
 
 
-        var test = erpUserServiceParams.ErpService.GetVendorCultureConnections(erpUserServiceParams.ActiveTenantId, vendorId, null);
+        var vendorCultures = erpUserServiceParams.ErpService.GetVendorCultureConnections(erpUserServiceParams.ActiveTenantId, vendorId, null);
         var vm = new ReturnShipmentsViewModel()
         {
-            VendorCultureListItems = test.Select(x => new VendorCultureListItem()
+            VendorCultureListItems = vendorCultures.Select(x => new VendorCultureListItem()
             {
                 CultureCode = x.CultureId,
                 Description = x.CultureName,
@@ -63,19 +63,19 @@ public class ReturnShipmentsWebAppService
         shipmentData = shipmentData.OrderBy(x => x.RequestedDeliveryDate);
         var returnReasons = GetAllReturnReasons();
         
-        return ConvertToReportReturnShipment(shipmentData.ToList(), returnReasons);
+        return ConvertToReportReturnShipments(shipmentData.ToList(), returnReasons);
     }
 
     List<ReturnShipmentListItem>
-        ConvertToReportReturnShipment(List<ReturnShipmentData> data, List<ReturnReasonModel> reasons)
+        ConvertToReportReturnShipments(List<ReturnShipmentData> data, List<ReturnReasonModel> reasons)
     {
         List<ReturnShipmentListItem> reportReturnShipments = new();
-        data.ForEach(x => reportReturnShipments.Add(ConvertToReportReturnShipments( x, reasons)));
+        data.ForEach(x => reportReturnShipments.Add(ConvertToReportReturnShipment( x, reasons)));
         return reportReturnShipments;
         
     }
     
-    private static ReturnShipmentListItem ConvertToReportReturnShipments(ReturnShipmentData returnShipmentLine, List<ReturnReasonModel> returnReasons)
+    private static ReturnShipmentListItem ConvertToReportReturnShipment(ReturnShipmentData returnShipmentLine, List<ReturnReasonModel> returnReasons)
     {
         var mappedReportReturnShipment = new ReturnShipmentListItem
         {

@@ -67,21 +67,21 @@ public class SettlementsWebAppService
 						packingLines.Add(description, invoiceLine);
 					else
 					{
-						var packingType = new PurchaseInvoiceLineModel();
-						if (packingLines.TryGetValue(description, out packingType))
+						var packingLine = new PurchaseInvoiceLineModel();
+						if (packingLines.TryGetValue(description, out packingLine))
 						{
-							packingType.Quantity += invoiceLine.Quantity;
-							packingType.OrderQuantity += invoiceLine.OrderQuantity;
-							packingType.LineAmount += invoiceLine.LineAmount;
-							packingType.AmountIncVAT += invoiceLine.AmountIncVAT;
-							packingType.DirectUnitCost += invoiceLine.DirectUnitCost;
-							packingType.UnitPriceLCY += invoiceLine.UnitPriceLCY;
-							packingType.Amount += invoiceLine.Amount;
-							packingType.QuantityBase += invoiceLine.QuantityBase;
+							packingLine.Quantity += invoiceLine.Quantity;
+							packingLine.OrderQuantity += invoiceLine.OrderQuantity;
+							packingLine.LineAmount += invoiceLine.LineAmount;
+							packingLine.AmountIncVAT += invoiceLine.AmountIncVAT;
+							packingLine.DirectUnitCost += invoiceLine.DirectUnitCost;
+							packingLine.UnitPriceLCY += invoiceLine.UnitPriceLCY;
+							packingLine.Amount += invoiceLine.Amount;
+							packingLine.QuantityBase += invoiceLine.QuantityBase;
 						}
 
 						packingLines.Remove(description);
-						packingLines.Add(description, packingType);
+						packingLines.Add(description, packingLine);
 
 					}
 				}
@@ -336,19 +336,19 @@ public class SettlementsWebAppService
 						packingLines.Add(description, invoiceLine);
 					else
 					{
-						var packingType = new PurchaseCreditMemoLineModel();
-						if (packingLines.TryGetValue(description, out packingType))
+						var packingLine = new PurchaseCreditMemoLineModel();
+						if (packingLines.TryGetValue(description, out packingLine))
 						{
-							packingType.Quantity += invoiceLine.Quantity;
-							packingType.OrderQuantity += invoiceLine.OrderQuantity;
-							packingType.LineAmount += invoiceLine.LineAmount;
-							packingType.AmountIncVAT += invoiceLine.AmountIncVAT;
-							packingType.DirectUnitCost += invoiceLine.DirectUnitCost;
-							packingType.Amount += invoiceLine.Amount;
+							packingLine.Quantity += invoiceLine.Quantity;
+							packingLine.OrderQuantity += invoiceLine.OrderQuantity;
+							packingLine.LineAmount += invoiceLine.LineAmount;
+							packingLine.AmountIncVAT += invoiceLine.AmountIncVAT;
+							packingLine.DirectUnitCost += invoiceLine.DirectUnitCost;
+							packingLine.Amount += invoiceLine.Amount;
 						}
 
 						packingLines.Remove(description);
-						packingLines.Add(description, packingType);
+						packingLines.Add(description, packingLine);
 
 					}
 				}
@@ -443,19 +443,19 @@ public class SettlementsWebAppService
 						packingLines.Add(description, invoiceLine);
 					else
 					{
-						var packingType = new PurchaseCreditMemoLineModel();
-						if (packingLines.TryGetValue(description, out packingType))
+						var packingLine = new PurchaseCreditMemoLineModel();
+						if (packingLines.TryGetValue(description, out packingLine))
 						{
-							packingType.Quantity += invoiceLine.Quantity;
-							packingType.OrderQuantity += invoiceLine.OrderQuantity;
-							packingType.LineAmount += invoiceLine.LineAmount;
-							packingType.AmountIncVAT += invoiceLine.AmountIncVAT;
-							packingType.DirectUnitCost += invoiceLine.DirectUnitCost;
-							packingType.Amount += invoiceLine.Amount;
+							packingLine.Quantity += invoiceLine.Quantity;
+							packingLine.OrderQuantity += invoiceLine.OrderQuantity;
+							packingLine.LineAmount += invoiceLine.LineAmount;
+							packingLine.AmountIncVAT += invoiceLine.AmountIncVAT;
+							packingLine.DirectUnitCost += invoiceLine.DirectUnitCost;
+							packingLine.Amount += invoiceLine.Amount;
 						}
 
 						packingLines.Remove(description);
-						packingLines.Add(description, packingType);
+						packingLines.Add(description, packingLine);
 					}
 				}
 				else if (invoiceLine.No.Equals("4410", StringComparison.CurrentCultureIgnoreCase) ||
@@ -590,19 +590,19 @@ public class SettlementsWebAppService
 				.OrderByDescending(x => x.No).ToList();
 		}
 
-		var model = erpUserServiceParams.ErpService.GetVendor(tenantId, vendorId);
+		var vendor = erpUserServiceParams.ErpService.GetVendor(tenantId, vendorId);
 
-		if (string.IsNullOrEmpty(model.GlobalGAPNumber)) model.GlobalGAPNumber = "-";
-		if (string.IsNullOrEmpty(model.VatRegistrationNumber)) model.VatRegistrationNumber = "-";
+		if (string.IsNullOrEmpty(vendor.GlobalGAPNumber)) vendor.GlobalGAPNumber = "-";
+		if (string.IsNullOrEmpty(vendor.VatRegistrationNumber)) vendor.VatRegistrationNumber = "-";
 
 		var response = new InvoiceHeadersModel()
 		{
 			IsCreditInvoices = isCreditInvoice,
 			UniqueReportId = Guid.NewGuid().ToString(),
-			Vendor = model.Name.Replace("\"", "'"),
-			VendorId = model.Id,
-			VatRegNo = model.VatRegistrationNumber,
-			GLOBALGAPNo = model.GlobalGAPNumber,
+			Vendor = vendor.Name.Replace("\"", "'"),
+			VendorId = vendor.Id,
+			VatRegNo = vendor.VatRegistrationNumber,
+			GLOBALGAPNo = vendor.GlobalGAPNumber,
 			PurchaseHeaders = invoiceHeaders,
 			CreditHeaders = creditMemoHeaders,
 			TotalAmount = isCreditInvoice ? creditMemoHeaders.Sum(x => x.Amount) : invoiceHeaders.Sum(x => x.Amount),
@@ -618,35 +618,35 @@ public class SettlementsWebAppService
 		List<PurchaseOrderLineModel>? lines = new List<PurchaseOrderLineModel>();
 		VendorErpModel vendor = null;
 
-		var logSuffix = $"Failed to {nameof(GetOngoingSettlementsModel)} for {nameof(vendorId)}: {vendorId}, {nameof(requestedPeriod)}: {requestedPeriod} and {nameof(noneAccountableRows)}: {noneAccountableRows}!";
+		var logMessage = $"Failed to {nameof(GetOngoingSettlementsModel)} for {nameof(vendorId)}: {vendorId}, {nameof(requestedPeriod)}: {requestedPeriod} and {nameof(noneAccountableRows)}: {noneAccountableRows}!";
 
 		try
 		{
 			if (_erpUserServiceHandler == null)
 			{
-				_logger.LogWarning($"{logSuffix}. Empty ErpUserServiceHandler!");
+				_logger.LogWarning($"{logMessage}. Empty ErpUserServiceHandler!");
 			}
 			var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
 			if (erpUserServiceParams == null)
 			{
-				_logger.LogWarning($"{logSuffix}. Empty ErpServiceUserParams!");
+				_logger.LogWarning($"{logMessage}. Empty ErpServiceUserParams!");
 			}
 			if (erpUserServiceParams.ErpService == null)
 			{
-				_logger.LogWarning($"{logSuffix}. Empty ErpService!");
+				_logger.LogWarning($"{logMessage}. Empty ErpService!");
 			}
 			var tenantId = erpUserServiceParams.ActiveTenantId;
 			vendor = erpUserServiceParams.ErpService.GetVendor(tenantId, vendorId);
 			if (vendor == null)
 			{
-				_logger.LogWarning($"{logSuffix}. Empty Vendor!");
+				_logger.LogWarning($"{logMessage}. Empty Vendor!");
 			}
 			if (!string.IsNullOrEmpty(vendorId))
 				lines = _purchaseOrderWebAppService.GetPurchaseOrderLines(vendorId);
 		}
 		catch (Exception exc)
 		{
-			_logger.LogWarning(exc, logSuffix);
+			_logger.LogWarning(exc, logMessage);
 			throw;
 		}
 

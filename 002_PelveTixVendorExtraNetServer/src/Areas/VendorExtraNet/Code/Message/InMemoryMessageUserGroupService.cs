@@ -228,17 +228,17 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.Message
         }
         public List<Tuple<string, string>> GetUserGroups(string tenantId)
         {
-            List<MessageGroupsListItem> ag = GetGroupsWithUsersIn(tenantId);
+            List<MessageGroupsListItem> groups = GetGroupsWithUsersIn(tenantId);
 
-            var retretListURU = new List<Tuple<string, string>>();
+            var groupUserPairs = new List<Tuple<string, string>>();
 
-            foreach (var grp in ag)
+            foreach (var grp in groups)
             {
-                var ul = GetUsersListForGroup(grp.GroupId, tenantId);
-                retretListURU.AddRange(from x in ul select new Tuple<string, string>(grp.GroupId, x.UserId));
+                var usersInGroup = GetUsersListForGroup(grp.GroupId, tenantId);
+                groupUserPairs.AddRange(from x in usersInGroup select new Tuple<string, string>(grp.GroupId, x.UserId));
             }
 
-            return retretListURU;
+            return groupUserPairs;
         }
 
         public List<Tuple<string, string>> GetUsers(string tenantId)

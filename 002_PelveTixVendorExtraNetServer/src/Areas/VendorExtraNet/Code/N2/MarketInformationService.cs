@@ -38,10 +38,10 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.N2
         public IEnumerable<MarketInformationItemModel> GetMarketInformationItems(int maxAmount)
         {
 
-            var wait = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, _extranetMarketInformation);
-            var wait2 = wait.OrderByDescending(x => x.Published).Take(maxAmount);
+            var publishedItems = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, _extranetMarketInformation);
+            var latestItems = publishedItems.OrderByDescending(x => x.Published).Take(maxAmount);
 
-            return ConvertToMarketInformationItems(wait2);
+            return ConvertToMarketInformationItems(latestItems);
         }
 
         /// <summary>
@@ -54,10 +54,10 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.N2
             DateTime startDate = new DateTime(year, 1, 1);
             DateTime endDate = startDate.AddYears(1);
 
-            var wait = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, _extranetMarketInformation);
-            var x = wait.Where(i => i.Published >= startDate && i.Published < endDate);
+            var publishedItems = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, _extranetMarketInformation);
+            var itemsOfYear = publishedItems.Where(i => i.Published >= startDate && i.Published < endDate);
 
-            return ConvertToMarketInformationItems(x);
+            return ConvertToMarketInformationItems(itemsOfYear);
 
         }
 
@@ -67,9 +67,9 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.N2
         /// <returns></returns>
         public IEnumerable<int> GetArchiveYears()
         {
-            var wait = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, _extranetMarketInformation);
+            var publishedItems = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, _extranetMarketInformation);
 
-            var model = wait.GroupBy(x => x.Published.Value.Year).OrderByDescending(x => x.Key).Select(x => x.Key).ToList();
+            var model = publishedItems.GroupBy(x => x.Published.Value.Year).OrderByDescending(x => x.Key).Select(x => x.Key).ToList();
 
             return model;
         }

@@ -36,9 +36,9 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.N2
         /// <returns></returns>
         public List<ContactCategoryItemModel> GetContactCategories()
         {
-            var wait = _queryHelper.PublishedItems(_vendorextranetAppSettings.WebsiteSettings.ContactPageId, _websiteN2CmsStorage, "RoleDirectory");
+            var roleDirectories = _queryHelper.PublishedItems(_vendorextranetAppSettings.WebsiteSettings.ContactPageId, _websiteN2CmsStorage, "RoleDirectory");
 
-            var result = GetMenuItemModelsFromCmsQuery(wait);
+            var result = GetContactCategoriesFromCmsQuery(roleDirectories);
 
             return result.ToList();
         }
@@ -47,7 +47,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.N2
         /// Sync method for validation sake... Private because we only need one method in the interface
         /// </summary>
         /// <returns>List of N2ContactCategories</returns>
-        private IEnumerable<ContactCategoryItemModel> GetMenuItemModelsFromCmsQuery(IQueryable<n2Item> query)
+        private IEnumerable<ContactCategoryItemModel> GetContactCategoriesFromCmsQuery(IQueryable<n2Item> query)
         {
             var categoryQuery = query.OrderBy(i => i.SortOrder).Select(i => new ContactCategoryItemModel()
             {

@@ -12,7 +12,7 @@ using PelveTix.VendorExtraNet.Core.Definitions;
 
 namespace PelveTix.Custom.Server.Code.Settings;
 
-public class VendorExraNetSettingSetup : ISettingSetup, IConfigSortable
+public class VendorExtraNetSettingSetup : ISettingSetup, IConfigSortable
 {
     public string GetModuleName()
     {
