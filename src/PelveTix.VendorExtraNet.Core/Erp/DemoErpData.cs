@@ -97,7 +97,7 @@ namespace PelveTix.VendorExtraNet.Core.Erp
 
         public List<ReturnShipmentsErpModel> GetReturnShipmentItems(string vendorId)
         {
-            List<ReturnShipmentsErpModel> models = new()
+            return new()
             {
                 new ReturnShipmentsErpModel
                 {
@@ -150,7 +150,6 @@ namespace PelveTix.VendorExtraNet.Core.Erp
                     UnitPriceLcy = 12
                 },
             };
-            return models;
         }
 
         /// <summary>

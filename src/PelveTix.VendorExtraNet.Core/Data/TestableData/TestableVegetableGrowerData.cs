@@ -196,7 +196,7 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
         {
             // Now() is read once per line; the first two lines are dated today through AddDays(0)
             // and the third tomorrow.
-            var result = new List<ReturnShipmentsErpModel>
+            return new List<ReturnShipmentsErpModel>
             {
                 new ReturnShipmentsErpModel
                 {
@@ -248,8 +248,6 @@ namespace PelveTix.VendorExtraNet.Core.Data.TestableData
                 },
                 
             };
-
-            return result;
         }
     }
 }
