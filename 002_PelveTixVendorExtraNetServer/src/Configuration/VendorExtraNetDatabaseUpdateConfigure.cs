@@ -15,20 +15,17 @@ public class VendorExtraNetDatabaseUpdateConfigure : IDatabaseUpdateConfigure, I
 {
     public string GetModuleName()
     {
-        string moduleName = "VendorExtraNet";
-        return moduleName;
+        return "VendorExtraNet";
     }
 
     public string GetName()
     {
-        string name = MethodBase.GetCurrentMethod()!.DeclaringType!.Name;
-        return name;
+        return MethodBase.GetCurrentMethod()!.DeclaringType!.Name;
     }
 
     public double GetSortOrder()
     {
-        double sortOrder = 60.1;
-        return sortOrder;
+        return 60.1;
     }
 
     public void Update(IApplicationBuilder app, EnvironmentMode environmentMode, ILogger logger, string testTenantId, IConfigEntities configEntities)

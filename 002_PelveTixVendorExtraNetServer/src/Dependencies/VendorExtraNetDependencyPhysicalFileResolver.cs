@@ -17,14 +17,12 @@ public class VendorExtraNetDependencyPhysicalFileResolver : IDependencyResolver,
 
     public string GetName()
     {
-        string moduleName = MethodBase.GetCurrentMethod()!.DeclaringType!.Name;
-        return moduleName;
+        return MethodBase.GetCurrentMethod()!.DeclaringType!.Name;
     }
 
     public double GetSortOrder()
     {
-        double sortOrder = 60.4;
-        return sortOrder;
+        return 60.4;
     }
 
     public void Register(IServiceCollection services, EnvironmentMode environmentMode)
@@ -46,7 +44,6 @@ public class VendorExtraNetDependencyPhysicalFileResolver : IDependencyResolver,
 
     public DependencyType GetDependencyType()
     {
-        DependencyType dependencyType = DependencyType.PhysicalFile;
-        return dependencyType;
+        return DependencyType.PhysicalFile;
     }
 }

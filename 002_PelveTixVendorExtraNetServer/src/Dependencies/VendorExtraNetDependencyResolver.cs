@@ -27,14 +27,12 @@ public class VendorExtraNetDependencyResolver : IDependencyResolver, IConfigSort
 {
     public double GetSortOrder()
     {
-        double sortOrder = 60.3;
-        return sortOrder;
+        return 60.3;
     }
 
     public string GetName()
     {
-        string moduleName = MethodBase.GetCurrentMethod()!.DeclaringType!.Name;
-        return moduleName;
+        return MethodBase.GetCurrentMethod()!.DeclaringType!.Name;
     }
 
     public string GetModuleName()
@@ -137,7 +135,6 @@ public class VendorExtraNetDependencyResolver : IDependencyResolver, IConfigSort
 
     public DependencyType GetDependencyType()
     {
-        DependencyType dependencyType = DependencyType.All;
-        return dependencyType;
+        return DependencyType.All;
     }
 }

@@ -16,8 +16,7 @@ public static class VendorHttpContextExtensions
     public static string GetCurrentVendorInfoCookieName(this HttpContext context)
     {
         CookiesSettings cookieAppSettings = GetCookieAppSettings();
-        string text = cookieAppSettings.Prefix + "CurrentVendorInfo";
-        return text;
+        return cookieAppSettings.Prefix + "CurrentVendorInfo";
     }
 
     public static CurrentVendorInfo GetCurrentVendorInfoCookie(this HttpContext context)
@@ -29,8 +28,7 @@ public static class VendorHttpContextExtensions
             AuthCryptionDecryptResult authCryptionDecryptResult = CryptionHelper.TryDecrypt("CurrentVendorInfo", value);
             if ((authCryptionDecryptResult != null) && (authCryptionDecryptResult.Result == AuthCryptionDecryptResultType.Success))
             {
-                CurrentVendorInfo currentVendorInfo = JsonConverter.DeserializeObject<CurrentVendorInfo>(authCryptionDecryptResult.DecryptedString!);
-                return currentVendorInfo;
+                return JsonConverter.DeserializeObject<CurrentVendorInfo>(authCryptionDecryptResult.DecryptedString!);
             }
         }
 
@@ -69,8 +67,7 @@ public static class VendorHttpContextExtensions
             AuthCryptionDecryptResult authCryptionDecryptResult = CryptionHelper.TryDecrypt("SourceVendorInfo", value);
             if ((authCryptionDecryptResult != null) && (authCryptionDecryptResult.Result == AuthCryptionDecryptResultType.Success))
             {
-                SourceVendorInfo sourceVendor = JsonConverter.DeserializeObject<SourceVendorInfo>(authCryptionDecryptResult.DecryptedString!);
-                return sourceVendor;
+                return JsonConverter.DeserializeObject<SourceVendorInfo>(authCryptionDecryptResult.DecryptedString!);
             }
         }
 
@@ -112,12 +109,11 @@ public static class VendorHttpContextExtensions
     public static CookieOptions GetDeleteCookieOptions(this HttpContext context)
     {
         var cookieAppSettings = GetCookieAppSettings();
-        CookieOptions cookieOptions = new CookieOptions()
+        return new CookieOptions()
         {
             Expires = DateTimeOffset.UtcNow.AddYears(-20),
             Domain = cookieAppSettings.Domain
         };
-        return cookieOptions;
     }
 
     public static IAuthContractJsonConverter JsonConverter => new AuthContractJsonConverter();
@@ -126,13 +122,11 @@ public static class VendorHttpContextExtensions
     private static CookiesSettings GetCookieAppSettings()
     {
         var appSettings = AppSettingsHelper.GetAppSettings();
-        CookiesSettings settings = appSettings.CookiesSettings;
-        return settings;
+        return appSettings.CookiesSettings;
     }
 
     private static ChunkingCookieManager CreateChunkManager()
     {
-        ChunkingCookieManager chunkingCookieManager = new ChunkingCookieManager();
-        return chunkingCookieManager;
+        return new ChunkingCookieManager();
     }
 }

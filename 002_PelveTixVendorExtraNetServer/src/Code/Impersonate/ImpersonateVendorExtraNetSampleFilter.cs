@@ -30,8 +30,7 @@ public class ImpersonateVendorExtraNetSampleFilter : ImpersonateBaseFilter, IImp
 
     public List<AuthSharedUserBaseModel> Filter(ImpersonateFilterParams impersonateFilterParams)
     {
-        var ret = impersonateFilterParams.ActiveUsers;
-        return ret;
+        return impersonateFilterParams.ActiveUsers;
     }
 
     public string GetImpersonateDisplayOutputString(AuthSharedUserBaseModel user , IEnumerable<AuthCustomFieldModel> availableUserCustomFields)

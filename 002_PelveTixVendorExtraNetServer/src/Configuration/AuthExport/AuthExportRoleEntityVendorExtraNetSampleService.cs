@@ -16,9 +16,7 @@ public class AuthExportRoleEntityVendorExtraNetSampleService : IAuthExportRoleEn
 
     public List<RoleEntityModel> GetRoleEntitiesToExport()
     {
-        var ret = new List<RoleEntityModel>();
-            
-        return ret;
+        return new List<RoleEntityModel>();
     }
 
     public string RoleIdToConnectTheEntitiesTo => VendorExtraNetSampleAppConfigDefinition.RoleCustomSampleUser.RoleId;

@@ -41,8 +41,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code
                 var arr = tenantId.Split("_", System.StringSplitOptions.None);
                 if (arr.Length == 4)
                 {
-                    var customerIdPart = arr[0];
-                    return customerIdPart;
+                    return arr[0];
                 }
             }
             return string.Empty;

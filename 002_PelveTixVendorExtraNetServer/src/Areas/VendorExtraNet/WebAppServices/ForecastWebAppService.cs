@@ -21,14 +21,13 @@ public class ForecastWebAppService
         var culturesList = serviceParams.ErpService.GetVendorCultureConnections(serviceParams.ActiveTenantId, vendorId);
         var tenantId = serviceParams.ActiveTenantId;
         var vendor = serviceParams.ErpService.GetVendor(tenantId, vendorId);
-        var result = new ForecastViewModel
+        return new ForecastViewModel
         {
             SubCultures = subCulturesList.Select(x => new ForecastViewModel.ForecastSubCultureSelectListItem(x.SubCultureName,
                                                                 x.SubCultureId, x.CultureId)).OrderBy(x => x.Text).ToList(),
             VendorEmail = vendor.Email,
             Cultures = culturesList.Select(x => new SelectListItem(x.CultureName, x.CultureId)).ToList()
         };
-        return result;
     }
 
     public ForecastListViewModel GetForecastListViewModel(string vendorId, int weekNr, string cultureId, string subCultureId)
@@ -76,8 +75,7 @@ public class ForecastWebAppService
 
     public ForecastWidgetViewModel GetWidgetViewModel(string currentVendorId)
     {
-        var result = new ForecastWidgetViewModel();
-        return result;
+        return new ForecastWidgetViewModel();
     }
 
     public ForecastSaveResponseModel SaveForecast(string vendorId, ForecastSaveModel model)

@@ -69,8 +69,7 @@ public class FreightWebAppService
     public byte[] GetPdfDataByVendorAndFreightNo(string vendorId, string documentNo)
     {
         var serviceParams = _erpUserServiceHandler.GetErpUserServiceParams();
-        var pdfData = serviceParams.ErpService.GetFreightPdfBytes(serviceParams.ActiveTenantId, vendorId, documentNo);
-        return pdfData;
+        return serviceParams.ErpService.GetFreightPdfBytes(serviceParams.ActiveTenantId, vendorId, documentNo);
     }
 
     public ChangeFreightDocumentViewModel GetChangeFreightViewModel(string vendorId, string freight)
@@ -82,12 +81,11 @@ public class FreightWebAppService
             var vendor = serviceParams.ErpService.GetVendor(tenantId, vendorId);
             if (vendor != null)
             {
-                var result = new ChangeFreightDocumentViewModel
+                return new ChangeFreightDocumentViewModel
                 {
                     CanChangeFreightDocument = vendor.EditFreightDocument == 1,
                     InitialLoadFreight = freight
                 };
-                return result;
             }
         }
         catch (Exception e)

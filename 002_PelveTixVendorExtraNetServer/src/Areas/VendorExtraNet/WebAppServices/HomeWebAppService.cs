@@ -16,10 +16,9 @@ public class HomeWebAppService
     public ContactViewModel GetContactViewModel()
     {
         var contactService = _contactInformationServiceHandler.GetServiceParams().ContactService;
-        var result = new ContactViewModel
+        return new ContactViewModel
         {
             Categories = contactService.GetContactCategories()
         };
-        return result;
     }
 }

@@ -20,11 +20,10 @@ public class MarketInformationWebAppService
         selectList.Add(new SelectListItem("Senaste", "0"));
         selectList.AddRange(years.Select(x => new SelectListItem(x, x)));
 
-        var result = new MarketInformationViewModel
+        return new MarketInformationViewModel
         {
             ArchiveYears = selectList
         };
-        return result;
     }
 
     public List<MarketInformationItemModel> GetMarketInformationItemsByYear(int year)

@@ -17,11 +17,10 @@ public class NewsWebAppService
     {
         var years = _newsService.GetArchiveYears();
 
-        var result = new NewsWidgetViewModel
+        return new NewsWidgetViewModel
         {
             ArchiveYears = years
         };
-        return result;
     }
 
     public List<NewsItemModel> GetNews(int year)

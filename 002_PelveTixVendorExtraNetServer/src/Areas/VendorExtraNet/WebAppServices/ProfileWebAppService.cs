@@ -21,7 +21,7 @@ public class ProfileWebAppService
 
         if (vendor != null)
         {
-            var result = new VendorProfileViewModel
+            return new VendorProfileViewModel
             {
                 Name = vendor.Name,
                 Address = vendor.Address,
@@ -40,7 +40,6 @@ public class ProfileWebAppService
                 TenantId = serviceParams.ActiveTenantId,
                 ApiDomain = serviceParams.ApiDomain
             };
-            return result;
         }
 
 

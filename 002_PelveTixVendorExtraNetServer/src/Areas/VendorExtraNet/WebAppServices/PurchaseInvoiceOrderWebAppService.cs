@@ -191,7 +191,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
 			var tenantId = erpUserServiceParams.ActiveTenantId;
             var vendorInfo = erpUserServiceParams.ErpService.GetVendor(tenantId, vendorNo);
 
-            var purchaseInvoiceHeaders = invoiceOrderHeaders.Select( x => new ViewModels.PurchaseInvoice.PurchaseInvoiceHeaderModel
+            return invoiceOrderHeaders.Select( x => new ViewModels.PurchaseInvoice.PurchaseInvoiceHeaderModel
             {
                 No = x.Id,
                 OrderNo = x.OrderId ?? string.Empty,
@@ -219,16 +219,12 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
                 CertifiedByOrganisationCode = vendorInfo.CertifiedByOrganisationCode,
                 CertifiedByOrganisationCodeText = vendorInfo.CertifiedByOrganisationCodeText,
                 SupplyChainType = x.SupplyChainType
-            } ).ToList();          
-
-            return purchaseInvoiceHeaders;
+            } ).ToList();
         }
 
         private List<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel> GetInvoiceLinesByVendorNo( string vendorNo)
         {
-            var purchaseInvoiceLines = GetPurchaseInvoiceOrderLinesByFilter<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel>( vendorNo, PurchaseInvType.Invoice );
-
-            return purchaseInvoiceLines;
+            return GetPurchaseInvoiceOrderLinesByFilter<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel>( vendorNo, PurchaseInvType.Invoice );
         }
 
         public List<T> GetPurchaseInvoiceOrderLinesByFilter<T>( string vendorId, 
@@ -237,7 +233,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
             var erpUserServiceParams = _erpUserServiceHandler.GetErpUserServiceParams();
             var purchaseInvOrderLines = erpUserServiceParams.ErpService.GetPurchaseInvOrderLines( erpUserServiceParams.ActiveTenantId, vendorId, type, headers );
 
-            var purchaseInvOrderViewModels = purchaseInvOrderLines.Select( x => new T
+            return purchaseInvOrderLines.Select( x => new T
             {
                 DocumentNo = x.HeaderId,
                 LineNo = x.LineId,
@@ -276,15 +272,11 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
                 YourOrderNumber = x.YourOrderNumber
 
             } ).ToList();
-
-            return purchaseInvOrderViewModels;
         }
 
         private List<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel> GetInvoiceLinesByDocumentNo( string vendorId, string documentNo )
         {
-            var purchaseInvoiceLines = GetPurchaseInvoiceOrderLinesByFilter<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel>( vendorId, PurchaseInvType.Invoice, new List<string> { documentNo } );
-
-            return purchaseInvoiceLines;
+            return GetPurchaseInvoiceOrderLinesByFilter<ViewModels.PurchaseInvoice.PurchaseInvoiceLineModel>( vendorId, PurchaseInvType.Invoice, new List<string> { documentNo } );
         }
 
         private List<ViewModels.PurchaseInvoice.PurchaseInvoiceLineSpecifiedModel> GetInvoiceLinesSpecifiedByDocumentNo( string vendorId, string documentNo )
@@ -293,7 +285,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
             var purchaseInvOrderLines = erpUserServiceParams.ErpService.GetPurchaseInvOrderLines( erpUserServiceParams.ActiveTenantId, 
                 vendorId, PurchaseInvType.Invoice, new List<string> { documentNo } );
 
-            var purchaseInvOrderViewModels = purchaseInvOrderLines.Select( x => new ViewModels.PurchaseInvoice.PurchaseInvoiceLineSpecifiedModel
+            return purchaseInvOrderLines.Select( x => new ViewModels.PurchaseInvoice.PurchaseInvoiceLineSpecifiedModel
             {
                 DocumentNo = x.HeaderId,
                 LineNo = x.LineId,
@@ -326,8 +318,6 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
                 IsCertified = x.IsCertified,
                 YourOrderNumber = x.YourOrderNumber
             } ).ToList();
-
-            return purchaseInvOrderViewModels;
         }
     }
 }

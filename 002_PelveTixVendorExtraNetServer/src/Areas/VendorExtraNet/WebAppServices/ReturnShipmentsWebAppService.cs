@@ -20,7 +20,7 @@ public class ReturnShipmentsWebAppService
 
 
         var vendorCultures = erpUserServiceParams.ErpService.GetVendorCultureConnections(erpUserServiceParams.ActiveTenantId, vendorId, null);
-        var vm = new ReturnShipmentsViewModel()
+        return new ReturnShipmentsViewModel()
         {
             VendorCultureListItems = vendorCultures.Select(x => new VendorCultureListItem()
             {
@@ -30,8 +30,6 @@ public class ReturnShipmentsWebAppService
             FromDate = dateTimeProvider.Now(),
             ToDate = dateTimeProvider.Now(),
         };
-
-        return vm;
     }
 
     public List<ReturnShipmentListItem> GetReturnShipmentsByVendorAndDates(string vendorId, DateTime from, DateTime to, string cultureCode)

@@ -595,7 +595,7 @@ public class SettlementsWebAppService
 		if (string.IsNullOrEmpty(vendor.GlobalGAPNumber)) vendor.GlobalGAPNumber = "-";
 		if (string.IsNullOrEmpty(vendor.VatRegistrationNumber)) vendor.VatRegistrationNumber = "-";
 
-		var response = new InvoiceHeadersModel()
+		return new InvoiceHeadersModel()
 		{
 			IsCreditInvoices = isCreditInvoice,
 			UniqueReportId = Guid.NewGuid().ToString(),
@@ -608,8 +608,6 @@ public class SettlementsWebAppService
 			TotalAmount = isCreditInvoice ? creditMemoHeaders.Sum(x => x.Amount) : invoiceHeaders.Sum(x => x.Amount),
 			TotalAmountIncludingVat = isCreditInvoice ? creditMemoHeaders.Sum(x => x.AmountIncVAT) : invoiceHeaders.Sum(x => x.AmountWithVAT)
 		};
-
-		return response;
 	}
 
 	public PurchaseOrderModel GetOngoingSettlementsModel(string vendorId, string requestedPeriod, bool noneAccountableRows)
@@ -714,7 +712,7 @@ public class SettlementsWebAppService
 		});
 
 		var period = SetOffPeriodValue.GetSelectedPeriod(requestedPeriod);
-		var model = new PurchaseOrderModel
+		return new PurchaseOrderModel
 		{
 			PurchaseOrderLines = noneAccountablelines.OrderBy(x => x.DocumentNo).ToList(),
 			TotalCratesAmount = amount,
@@ -727,8 +725,6 @@ public class SettlementsWebAppService
 			EndDate = period.LastDay.ToString("yyyy-MM-dd"),
 			IsNoneAccountable = noneAccountableRows
 		};
-
-		return model;
 	}
 
 	public SettlementsSmallWidgetViewModel GetWidgetInformation(string currentVendorId, WidgetType type, string tenantId)
@@ -750,11 +746,10 @@ public class SettlementsWebAppService
 				break;
 		}
 
-		var response = new SettlementsSmallWidgetViewModel()
+		return new SettlementsSmallWidgetViewModel()
 		{
 			Count = count
 		};
-		return response;
 	}
 
 	public enum WidgetType { Active = 1, Ongoing = 2, NotDeductible = 3 }

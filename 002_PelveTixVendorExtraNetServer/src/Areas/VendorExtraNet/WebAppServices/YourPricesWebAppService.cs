@@ -93,8 +93,7 @@ public class YourPricesWebAppService
         });
         fromDb = fromDb.OrderBy(x => x.ExpectedReceiptDate);
 
-        List<YourPricesPerDayAndCultureListItem>? models = fromDb.ToList();
-        return models;
+        return fromDb.ToList();
     }
 
     public YourPricesWidgetViewModel GetWidgetViewModel(string currentVendorId)

@@ -20,7 +20,7 @@ public class DatabaseMessageUserGroupService : IMessageUserGroupService
             .Where(x => x.AuthTenantId == tenantId)
             .Select(x => x.AuthUserId)
             .ToList();
-        var users = _storage.AuthUsers
+        return _storage.AuthUsers
             .Where(user => user.DeletedUtc == null && userTenantIds.Contains(user.UserId))
             .Select(user => 
                 new MessageUserListItem
@@ -30,15 +30,13 @@ public class DatabaseMessageUserGroupService : IMessageUserGroupService
                     Roles = user.AuthUserRoles.Select(x => x.AuthRole.Name).ToList()
                 })
             .ToList();
-        return users;
     }
     public List<Tuple<string, string>> GetUserGroups(string tenantId)
     {
-        var userGroups = _storage.AuthUserGroups
+        return _storage.AuthUserGroups
             .Where(x => x.AuthGroup.TenantId == tenantId)
             .Select(x => new Tuple<string,string>(x.AuthGroupId, x.AuthUserId))
             .ToList();
-        return userGroups;
     }
     public List<Tuple<string, string>> GetUsers(string tenantId)
     {
@@ -46,11 +44,10 @@ public class DatabaseMessageUserGroupService : IMessageUserGroupService
             .Where(x => x.AuthTenantId == tenantId)
             .Select(x => x.AuthUserId)
             .ToList();
-        var users = _storage.AuthUsers
+        return _storage.AuthUsers
             .Where(x => userTenantIds.Contains(x.UserId))
             .Select(x => new Tuple<string, string>(x.UserId, x.DisplayName))
             .ToList();
-        return users;
     }
 
     public List<MessageGroupsListItem> GetGroupsWithUsersIn(string tenantId)
@@ -72,11 +69,10 @@ public class DatabaseMessageUserGroupService : IMessageUserGroupService
 
     public List<ViewUsersInGroupViewModel.ListItem> GetUsersListForGroup(string groupId, string tenantId)
     {
-        var users = _storage.AuthUserGroups.Where(ug => ug.AuthGroupId == groupId && ug.AuthGroup.TenantId == tenantId)
+        return _storage.AuthUserGroups.Where(ug => ug.AuthGroupId == groupId && ug.AuthGroup.TenantId == tenantId)
             .OrderBy(ug => ug.AuthUser.FirstName)
             .Select(ug => new ViewUsersInGroupViewModel.ListItem() { UserId = ug.AuthUserId, FullName = ug.AuthUser.DisplayName})
             .ToList();
-        return users;
     }
 
 

@@ -220,10 +220,8 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.Message
 
         public IList<MessageUserListItem> GetUserList(string tenantId)
         {
-            var lst = (from x in Users
+            return (from x in Users
                        select new MessageUserListItem { DisplayName = x.DisplayName, UserId = x.UserId, Roles = new List<string>() }).ToList();
-
-            return lst;
 
         }
         public List<Tuple<string, string>> GetUserGroups(string tenantId)

@@ -69,9 +69,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.N2
         {
             var publishedItems = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, _extranetMarketInformation);
 
-            var model = publishedItems.GroupBy(x => x.Published.Value.Year).OrderByDescending(x => x.Key).Select(x => x.Key).ToList();
-
-            return model;
+            return publishedItems.GroupBy(x => x.Published.Value.Year).OrderByDescending(x => x.Key).Select(x => x.Key).ToList();
         }
 
         private IEnumerable<MarketInformationItemModel> ConvertToMarketInformationItems(IQueryable<n2Item> query)

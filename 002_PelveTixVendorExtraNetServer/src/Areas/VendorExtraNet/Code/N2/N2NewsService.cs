@@ -27,10 +27,8 @@ public class N2NewsService : INewsService
     {
         var query = _queryHelper.PublishedItems(_vendorextranetAppSettings.OdlarwebbenN2RootId, _n2CmsStorage, ExtranetNewsItemTypeName);
 
-        var result = query.GroupBy(x => x.Published.Value.Year).OrderByDescending(x => x.Key)
+        return query.GroupBy(x => x.Published.Value.Year).OrderByDescending(x => x.Key)
             .Select(x => x.Key).ToList();
-
-        return result;
     }
 
     public IEnumerable<NewsItemModel> GetNewsItemsByYear(int year)

@@ -127,9 +127,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices.Mes
 
         public ServerResponse AnswerToMessage(int messageItemId, string answer, string userId)
         {
-            var response = _messageService.UserAnsweredMessage(userId, messageItemId, answer);
-
-            return response;
+            return _messageService.UserAnsweredMessage(userId, messageItemId, answer);
         }
         
         public InboxMessageItemViewModel GetInboxMessageItem(string userId, int messageItemId)
@@ -278,12 +276,10 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices.Mes
                 }
             });
             
-            var model = new MessageWidgetViewModel
+            return new MessageWidgetViewModel
             {
                 Messages = newMessages
             };
-
-            return model;
         }
         
         public ServerResponse Delete(int id, string tenantId)
@@ -318,20 +314,18 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices.Mes
 
         public ServerResponse AddSelection(AddMessageSelectionViewModel model, string tenantId)
         {
-            var response = _messageSelectionService.Add(new AddMessageSelectionModel
+            return _messageSelectionService.Add(new AddMessageSelectionModel
             {
                 Name = model.Name,
                 Description = model.Description,
                 MessageGroupIds = model.GroupIds,
                 MessageUserIds = model.UserIds,
             }, tenantId);
-
-            return response;
         }
         
         public ServerResponse EditSelection(AddMessageSelectionViewModel model, string tenantId)
         {
-            var response = _messageSelectionService.Update(new UpdateMessageSelectionModel
+            return _messageSelectionService.Update(new UpdateMessageSelectionModel
             {
                 Id = model.Id,
                 Name = model.Name,
@@ -339,8 +333,6 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices.Mes
                 MessageGroupIds = model.GroupIds,
                 MessageUserIds = model.UserIds,
             }, tenantId);
-
-            return response;
         }
         
         public ServerResponse<MessageSelectionValuesModel> GetSelectionValues(int selectionId)

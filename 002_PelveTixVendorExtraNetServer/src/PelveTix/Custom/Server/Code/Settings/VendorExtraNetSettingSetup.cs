@@ -42,7 +42,7 @@ public class VendorExtraNetSettingSetup : ISettingSetup, IConfigSortable
             erpApiDomain = vendorextranetAppSettings.ErpSettings.ApiDomain;
         }
 
-        List<SharedSettingWithDefaultValue> list = new List<SharedSettingWithDefaultValue>
+        return new List<SharedSettingWithDefaultValue>
         {
             new SharedSettingWithDefaultValue
                 {
@@ -95,8 +95,6 @@ public class VendorExtraNetSettingSetup : ISettingSetup, IConfigSortable
                     AddDirectlyToMemory = true
                 },
         };
-
-        return list;
     }
 
     public IEnumerable<SharedSettingWithValue> GetUserSharedSettings(IServiceProvider serviceProvider, PelveTix.Shared.Core.Configuration.IEnvironmentHandler environmentHandler)
