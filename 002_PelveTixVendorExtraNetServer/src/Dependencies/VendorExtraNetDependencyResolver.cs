@@ -45,9 +45,6 @@ public class VendorExtraNetDependencyResolver : IDependencyResolver, IConfigSort
         IConfigurationSection appSettings = SettingsHelper.GetConfigurationSection("AppSettings");
         AppSettings? settings = appSettings.Get<AppSettings?>();
 
-        IConfigurationSection vendorAppSettings = SettingsHelper.GetConfigurationSection("VendorExtraNetAppSettings");
-        VendorExtraNetAppSettings? vendorSettings = vendorAppSettings.Get<VendorExtraNetAppSettings?>();
-
         if (settings?.AuthSettings.AuthModeType == AuthModeType.InMemory)
         {
             //Set vendor base account service (for authentication)

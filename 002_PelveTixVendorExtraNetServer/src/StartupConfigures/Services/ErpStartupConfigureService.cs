@@ -26,7 +26,7 @@ public class ErpStartupConfigureService : IStartupConfigureService, IConfigSorta
 
     public void ConfigureService(StartupConfigureServiceParams startupConfigureServiceParams)
     {
-        VendorExtraNetAppSettings vendorextranetAppSettings = VendorExtraNetAppSettingsHelper.GetVendorExtraNetAppSettings(startupConfigureServiceParams.Configuration);
+        VendorExtraNetAppSettingsHelper.GetVendorExtraNetAppSettings(startupConfigureServiceParams.Configuration);
 
         ConfigureSharedImplementations(startupConfigureServiceParams);
         ConfigureOther(startupConfigureServiceParams);

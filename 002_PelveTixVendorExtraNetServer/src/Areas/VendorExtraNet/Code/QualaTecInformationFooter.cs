@@ -23,7 +23,6 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code
         public void HandleEvent(Event @event)
         {
             PdfDocumentEvent docEvent = (PdfDocumentEvent)@event;
-            var pdfDocument = docEvent.GetDocument();
             var page = docEvent.GetPage();
             var pageSize = page.GetPageSize();
 

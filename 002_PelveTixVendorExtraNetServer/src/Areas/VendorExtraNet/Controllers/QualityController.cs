@@ -33,8 +33,6 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Controllers
         [Microsoft.AspNetCore.Authorization.Authorize(Policy = "Odlaportal_Policy_Quality")]
         public ActionResult DocumentItems(DateTime selectedDate)
         {
-            var pdfItems = new List<PdfDocumentItemModel>();
-
             var vendorId = HttpContext.GetCurrentVendorInfoCookie().VendorId;
 
             List<PdfDocumentItemModel> pdfQualityReports = _qualityWebAppService.GetQualityListByVendorNoAndDate(vendorId, selectedDate);

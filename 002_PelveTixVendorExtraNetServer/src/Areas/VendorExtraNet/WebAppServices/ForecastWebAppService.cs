@@ -111,7 +111,7 @@ public class ForecastWebAppService
         try
         {
             var serviceParams = _erpUserServiceHandler.GetErpUserServiceParams();
-            var result = serviceParams.ErpService.ExportForecast(serviceParams.ActiveTenantId, vendorId, from, to, email);
+            serviceParams.ErpService.ExportForecast(serviceParams.ActiveTenantId, vendorId, from, to, email);
             return new ServerResponse();
         }
         catch (Exception e)

@@ -63,7 +63,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
                 RecycledPackingCode = x.RecycledPackingCode ?? string.Empty,
                 Quantity = x.Quantity,
                 UnitOfMeasure = x.UnitOfMeasure ?? string.Empty,
-                VAT = (decimal)x.VATInPercentage,
+                VAT = x.VATInPercentage,
                 LineAmount = x.LineAmount,
                 LineAmountStr = x.LineAmount.ToString("C", new CultureInfo("sv-SE"))
                     .Replace("kr", string.Empty),

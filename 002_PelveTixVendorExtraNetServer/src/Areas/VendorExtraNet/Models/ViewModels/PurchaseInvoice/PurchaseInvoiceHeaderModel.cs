@@ -219,9 +219,8 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.
                         return true;
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string message = ex.Message;
                 }
             }
             return false;
@@ -247,9 +246,8 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Models.ViewModels.
                         return true;
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string message = ex.Message;
                 }
             }
             return false;

@@ -100,7 +100,6 @@ public class VendorExtraNetSettingSetup : ISettingSetup, IConfigSortable
     public IEnumerable<SharedSettingWithValue> GetUserSharedSettings(IServiceProvider serviceProvider, PelveTix.Shared.Core.Configuration.IEnvironmentHandler environmentHandler)
     {
         List<SharedSettingWithValue> list = new();
-        VendorExtraNetAppSettings vendorextranetAppSettings = serviceProvider.GetService<VendorExtraNetAppSettings>();
 
         SharedSettingActionType actionType = SharedSettingActionType.AddIfNotExists;
         if (environmentHandler.EnvironmentMode == PelveTix.Shared.Core.Configuration.EnvironmentMode.UnitTest)
@@ -131,7 +130,6 @@ public class VendorExtraNetSettingSetup : ISettingSetup, IConfigSortable
     public IEnumerable<SharedSettingWithValue> GetTenantSharedSettings(IServiceProvider serviceProvider, PelveTix.Shared.Core.Configuration.IEnvironmentHandler environmentHandler)
     {
         List<SharedSettingWithValue> list = new();
-        VendorExtraNetAppSettings vendorextranetAppSettings = serviceProvider.GetService<VendorExtraNetAppSettings>();
 
         SharedSettingActionType actionType = SharedSettingActionType.AddIfNotExists;
         if (environmentHandler.EnvironmentMode == PelveTix.Shared.Core.Configuration.EnvironmentMode.UnitTest)
