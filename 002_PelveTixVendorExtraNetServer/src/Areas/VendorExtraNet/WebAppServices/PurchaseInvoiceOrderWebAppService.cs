@@ -1,3 +1,4 @@
+using System.Data.SqlTypes;
 using System.Globalization;
 using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code;
 using PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.Pdf;
@@ -11,7 +12,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices
     {
         private readonly IErpUserServiceHandler _erpUserServiceHandler;
         private readonly ILogger<PurchaseInvoiceOrderWebAppService> _logger;
-        private readonly DateTime _minDate = new DateTime( 1753, 1, 1 ); // For DateTime.Min date because SQL doesn't handle non NULL smallDateTime fields.
+        private readonly DateTime _minDate = SqlDateTime.MinValue.Value; // For DateTime.Min date because SQL doesn't handle non NULL datetime fields before 1753.
 
         public PurchaseInvoiceOrderWebAppService(IErpUserServiceHandler erpUserServiceHandler, 
             ILoggerFactory loggerFactory)

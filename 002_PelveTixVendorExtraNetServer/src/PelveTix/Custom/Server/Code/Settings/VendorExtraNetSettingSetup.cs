@@ -26,7 +26,7 @@ public class VendorExtraNetSettingSetup : ISettingSetup, IConfigSortable
 
     public double GetSortOrder()
     {
-        return 60;
+        return VendorExtraNetModuleConstants.DefaultSortOrder;
     }
 
     public
