@@ -93,7 +93,7 @@ namespace PelveTix.VendorExtraNet.Server.Code.Impersonate
 
         public void AfterSuccessLogin(string userId, HttpContext httpContext)
         {
-            // Delete current VendorSystemGroup cookie, do not use any inherited information..
+            // Delete the current and source vendor cookies, do not use any inherited information..
             httpContext.DeleteCurrentVendorInfoCookie();
             httpContext.DeleteSourceVendorInfoCookie();
         }

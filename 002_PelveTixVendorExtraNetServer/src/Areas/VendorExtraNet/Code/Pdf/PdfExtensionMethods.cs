@@ -19,7 +19,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.Code.Pdf
     public static class PdfExtensionMethods
     {
         /// <summary>
-        /// Generates a link to the PdfController to download your pdf
+        /// Generates a link to the ExportController to download your pdf
         /// </summary>
         /// <param name="filename">The suggested filename in the prompt to save</param>
         /// <param name="btnSize">leave blank for normal sized button or "btn-sm" or "btn-lg"</param>

@@ -269,7 +269,7 @@ namespace PelveTix.VendorExtraNet.Server.Areas.VendorExtraNet.WebAppServices.Mes
                 {
                     message.CreatedTimeAgo = hours + "h " + (minutes > 0 ? minutes + "m" : "") + " sedan";
                 }
-                else //mer än 24h endast visa dygn
+                else //mer än 24h visa dygn och timmar
                 {
                     if (days > 0)
                         message.CreatedTimeAgo = days + "d och " + (hours > 0 ? hours + "h" : "") + " sedan";
