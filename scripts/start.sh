@@ -3,5 +3,5 @@
 set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
 "$root/scripts/database.sh"
-cd "$root/002_PelveTixVendorExtraNetServer/src"
+cd "$root/src/PelveTix.VendorExtraNet.Server"
 ASPNETCORE_ENVIRONMENT="${ASPNETCORE_ENVIRONMENT:-Development}" exec dotnet run --urls http://127.0.0.1:5000
